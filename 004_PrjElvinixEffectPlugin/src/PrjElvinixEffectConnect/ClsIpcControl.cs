@@ -18,7 +18,7 @@ namespace PrjElvinixEffectConnect
 
 		public ClsIpcControl()
 		{
-			mClientChannel			= new IpcClientChannel("nikoeffectconnect", null);
+			mClientChannel			= new IpcClientChannel("nikoeffectconnect", new BinaryClientFormatterSinkProvider());
 			// Registering a second channel with the same name throws, so Dispose must unregister
 			// this one before another instance is created.
 			ChannelServices.RegisterChannel(mClientChannel, false);

@@ -106,7 +106,13 @@ namespace PrjElvinixEffectPlugin
 
 		public void Disconnect()
 		{
-			
+			if (null == mControl)
+			{
+				return;
+			}
+
+			mControl.Dispose();
+			mControl = null;
 		}
 	}
 }
