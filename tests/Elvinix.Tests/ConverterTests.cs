@@ -22,7 +22,7 @@ namespace Elvinix.Tests
 			using (DeflateStream clDeflate = new DeflateStream(clOut, CompressionMode.Compress, true)) clDeflate.Write(clData, 0, clData.Length);
 			uint a = 1, b = 0;
 			foreach (byte c in clData) { a = (a + c) % 65521; b = (b + a) % 65521; }
-			clOut.Write(BitConverter.GetBytes((b << 16) | a).Reverse().ToArray(), 0, 4);
+			clOut.Write(Enumerable.Reverse(BitConverter.GetBytes((b << 16) | a)).ToArray(), 0, 4);
 			return clOut.ToArray();
 		}
 
