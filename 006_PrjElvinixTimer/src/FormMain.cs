@@ -511,6 +511,7 @@ namespace PrjElvinixTimer {
                 
                 // 新規に作成する
                 File.WriteAllText(gsDirecroty + "\\" + gsFile, gsTxt);
+                this.mFileTable[gsTitle] = gsDirecroty + "\\" + gsFile;
 
             }
             catch (Exception excep) {
@@ -772,7 +773,7 @@ namespace PrjElvinixTimer {
 
                         //カンマで分割
                         string[] gsItem = gsLine.Split(',');
-                        if (gsItem.Length < 1 && 4 < gsItem.Length) {
+                        if (gsItem.Length < 1 || 4 < gsItem.Length) {
                             string gsError = "";
                             gsError += "" + (i + 1) + "行目" + System.Environment.NewLine;
                             gsError += gsLine + System.Environment.NewLine;
