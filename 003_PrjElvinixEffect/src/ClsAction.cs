@@ -139,7 +139,7 @@ namespace PrjElvinixEffect
                     idxList = null;
                     // idxList receives a position for each split item; idxList[1] is read below as
                     // the index where the second token ends.
-                    value = ClsTool.SplitSpace(clVal, out idxList);
+                    value = ClsTool.SplitSpace(clVal, ref idxList);
                     value[0] = value[0].Trim();
 
                     // For send commands, everything after the second token is kept as one string,

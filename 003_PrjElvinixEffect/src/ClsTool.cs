@@ -324,7 +324,7 @@ namespace PrjElvinixEffect
 			int inBaseXX = 640;
 			int inBaseYY = 480;
 			if(FormEffect.mData.mEffectDrawMode == EN_DARWMODE.GRADATION ||
-				FormEffect.mData.mEffectDrawMode == EN_DARWMODE.NORMAL ||
+				FormEffect.mData.mEffectDrawMode == EN_DARWMODE.GRAPHIC ||
 				FormEffect.mData.mEffectDrawMode == EN_DARWMODE.DESKTOP ||
 				FormEffect.mData.mEffectDrawMode == EN_DARWMODE.CAMERA) {
 
@@ -578,7 +578,7 @@ namespace PrjElvinixEffect
 		/// <param name="clCommand"></param>
 		/// <param name="clPosList"></param>
 		/// <returns></returns>
-		static public string[] SplitSpace(string clCommand, out ArrayList clPosList)
+		static public string[] SplitSpace(string clCommand, ref ArrayList clPosList)
 		{
 			clPosList = new ArrayList();
 			string[] clSplitArray = null;
@@ -1127,11 +1127,11 @@ namespace PrjElvinixEffect
 
 				Dst_bmp = clDst.LockBits(gpclRect, ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 				Dst = (Byte*)(void*)Dst_bmp.Scan0;
-				Dst = Dst + nLeft * 3;
-				Dst = Dst + (nTop * clDst.Width) * 3;
-
 				int nDstSpan = clDst.Width * 3 + 0; 
 				nDstSpan += (clDst.Width % 4);	//４の倍数
+
+				Dst = Dst + nLeft * 3;
+				Dst = Dst + nTop * nDstSpan;
 
 
 				int nDstPos;

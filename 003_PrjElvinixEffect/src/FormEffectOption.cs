@@ -1696,6 +1696,8 @@ namespace PrjElvinixEffect
 						
 						mVideoCapture.InitCamera( comboBox_InputDevice.Text , 
 						                          FormEffect.mData.mEffectCameraWidth , FormEffect.mData.mEffectCameraHeight );
+						
+						InitRaitoList( -1 );
 					}
 				}
 				

@@ -969,7 +969,7 @@ namespace PrjElvinixEffect
 						filePath = ClsTool.ReplaceChatInfo(clExec.mAct, filePath, chatInfo);
 						filePath = ClsTool.ConvertFullPath(filePath);
 						
-						Color backColor = Color.FromName(pclCom[4]);
+						Color backColor = ClsTool.String2Color(pclCom[4]);
 						
 						int width = pclCom.Length >= 6 ? Convert.ToInt32( pclCom[5] ) : (int)Width;
 						int height = pclCom.Length >= 7 ? Convert.ToInt32( pclCom[6] ) : (int)Height;
@@ -1337,9 +1337,6 @@ namespace PrjElvinixEffect
 			
 			try
 			{
-				TimeSpan ts = DateTime.Now - mOldTime;
-				mOldTime = DateTime.Now;
-
 				if (mExecList != null)
 				{
 					for(i=3; i >= 0; i--)
@@ -1826,7 +1823,7 @@ namespace PrjElvinixEffect
 		{
 			string key;
 			key = string.Format("{0}:{1}", inHashCode, inComNo);
-			if (this.mNyaList[key] != null)
+			if (this.mFilterList[key] != null)
 			{
 				RemoveFilter(inHashCode, inComNo);
 			}

@@ -47,7 +47,7 @@ namespace PrjElvinixXmlEditor
         string mDataX;
         string mDataY;
         /// <summary>
-        /// OK needs X and Y to pass ChkDataX and the path to name an existing file; the extension
+        /// OK needs X and Y to pass ChkDataX and ChkDataY and the path to name an existing file; the extension
         /// is not checked.
         /// </summary>
         public void ChkEnable()
@@ -58,7 +58,7 @@ namespace PrjElvinixXmlEditor
                 return;
             }
 
-            if (ChkDataX(mDataY))
+            if (ChkDataY(mDataY))
             {
                 FormBase.button_OK_CallBack(false);
                 return;

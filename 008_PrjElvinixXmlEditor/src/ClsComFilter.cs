@@ -62,7 +62,7 @@ namespace PrjElvinixXmlEditor
                 return;
             }
 
-            if (ChkDataX(mDataY))
+            if (ChkDataY(mDataY))
             {
                 FormBase.button_OK_CallBack(false);
                 return;

@@ -84,7 +84,7 @@ namespace PrjElvinixXmlEditor
 		{
 			// ChkDataX returning true is treated as invalid, and OK is disabled.
 			if( ChkDataX( this.mDataX ) == true ) { FormBase.button_OK_CallBack( false ); return; }
-			if( ChkDataX( this.mDataY ) == true ) { FormBase.button_OK_CallBack( false ); return; }
+			if( ChkDataY( this.mDataY ) == true ) { FormBase.button_OK_CallBack( false ); return; }
 			if( ClsTool.FileExists( this.mDataFilePath ) == false ) { FormBase.button_OK_CallBack( false ); return; }
 			// A file that exists but fails to decode still disables OK, because mBmp stays null.
 			if( this.mBmp == null ) { FormBase.button_OK_CallBack( false ); return; }

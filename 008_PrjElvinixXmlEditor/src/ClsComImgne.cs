@@ -76,7 +76,7 @@ namespace PrjElvinixXmlEditor
 		{
             // Only the coordinates are validated; a missing or unreadable file still enables OK.
             if (ChkDataX(this.mDataX) == true) { FormBase.button_OK_CallBack(false); return; }
-            if (ChkDataX(this.mDataY) == true) { FormBase.button_OK_CallBack(false); return; }
+            if (ChkDataY(this.mDataY) == true) { FormBase.button_OK_CallBack(false); return; }
 			FormBase.button_OK_CallBack( true );
 		}
 		public string GetLine()

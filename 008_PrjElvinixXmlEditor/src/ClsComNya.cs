@@ -65,6 +65,42 @@ namespace PrjElvinixXmlEditor
         }
     }
     /// <summary>
+    /// PropertyDisplayNameAttribute の名前を表示名とするプロパティ記述子
+    /// 表示名以外は元の記述子にそのまま任せる
+    /// </summary>
+    public class PropertyDisplayPropertyDescriptor : PropertyDescriptor
+    {
+        private PropertyDescriptor oneProperty;
+
+        public PropertyDisplayPropertyDescriptor(PropertyDescriptor desc)
+            : base(desc)
+        {
+            oneProperty = desc;
+        }
+
+        public override string DisplayName
+        {
+            get
+            {
+                //属性があればその名前、なければ元の表示名
+                PropertyDisplayNameAttribute attrib =
+                    (PropertyDisplayNameAttribute)oneProperty.Attributes[typeof(PropertyDisplayNameAttribute)];
+                if (attrib != null)
+                    return attrib.PropertyDisplayName;
+                return oneProperty.DisplayName;
+            }
+        }
+
+        public override bool CanResetValue(object component) { return oneProperty.CanResetValue(component); }
+        public override Type ComponentType { get { return oneProperty.ComponentType; } }
+        public override object GetValue(object component) { return oneProperty.GetValue(component); }
+        public override bool IsReadOnly { get { return oneProperty.IsReadOnly; } }
+        public override Type PropertyType { get { return oneProperty.PropertyType; } }
+        public override void ResetValue(object component) { oneProperty.ResetValue(component); }
+        public override void SetValue(object component, object value) { oneProperty.SetValue(component, value); }
+        public override bool ShouldSerializeValue(object component) { return oneProperty.ShouldSerializeValue(component); }
+    }
+    /// <summary>
     /// Edits one "/nya" line laid out as "/nya X Y path [loop [attach1 [attach2 [attach3
     /// [attach4]]]]]", from 4 to 9 tokens.
     /// </summary>
@@ -132,7 +168,7 @@ namespace PrjElvinixXmlEditor
 
         /// <summary>
         /// Checks run in order and the first failure disables OK. OK is enabled only when X and Y
-        /// pass ChkDataX and the path names an existing file ending in ".nya".
+        /// pass ChkDataX and ChkDataY and the path names an existing file ending in ".nya".
         /// </summary>
         public void ChkEnable()
         {
@@ -143,7 +179,7 @@ namespace PrjElvinixXmlEditor
                 return;
             }
 
-            if (ChkDataX(mDataY))
+            if (ChkDataY(mDataY))
             {
                 FormBase.button_OK_CallBack(false);
                 return;

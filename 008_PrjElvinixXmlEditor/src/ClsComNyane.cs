@@ -76,7 +76,7 @@ namespace PrjElvinixXmlEditor
 
         /// <summary>
         /// Unlike "/nya", only X and Y are checked here; the path is tested neither for existence
-        /// nor for its extension. A true result from ChkDataX disables OK.
+        /// nor for its extension. A true result from ChkDataX or ChkDataY disables OK.
         /// </summary>
         public void ChkEnable()
         {
@@ -86,7 +86,7 @@ namespace PrjElvinixXmlEditor
                 return;
             }
 
-            if (ChkDataX(mDataY))
+            if (ChkDataY(mDataY))
             {
                 FormBase.button_OK_CallBack(false);
                 return;

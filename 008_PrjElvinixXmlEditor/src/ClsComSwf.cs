@@ -38,8 +38,8 @@ namespace PrjElvinixXmlEditor
 			// Unlike /img, the path is kept even if the file is missing; ChkEnable then disables
 			// OK.
 			this.mDataFilePath = clsPart[3];
-			// An unknown color name gives a color with all components zero rather than an error.
-			this.mDataColor = Color.FromName( clsPart[4] );
+			// Read back as ClsTool.Color2String writes it in GetLine.
+			this.mDataColor = ClsTool.String2Color( clsPart[4] );
 			if( clsPart.Length >= 6 ) { this.mDataSize.Width = Convert.ToInt32( clsPart[5] ); }
 			if( clsPart.Length >= 7 ) { this.mDataSize.Height = Convert.ToInt32( clsPart[6] ); }
 			ChkEnable();
@@ -52,7 +52,7 @@ namespace PrjElvinixXmlEditor
 		public void ChkEnable()
 		{
 			if( ChkDataX( this.mDataX ) == true ) { FormBase.button_OK_CallBack( false ); return; }
-			if( ChkDataX( this.mDataY ) == true ) { FormBase.button_OK_CallBack( false ); return; }
+			if( ChkDataY( this.mDataY ) == true ) { FormBase.button_OK_CallBack( false ); return; }
             if( ClsTool.FileExists( this.mDataFilePath ) == false ) { FormBase.button_OK_CallBack( false ); return; }
 			string pcExt = Path.GetExtension( this.mDataFilePath );
 			pcExt = pcExt.ToLower();

@@ -48,8 +48,9 @@ namespace PrjElvinixXmlEditor
             int in_fontsize = System.Convert.ToInt32(sa_Line[4]);
             this.mDataFont = new Font(cl_font, in_fontsize);
             this.mDataColor = ClsTool.String2Color(sa_Line[5]);
+            // GetLine writes the text HtmlEncoded, so it is decoded here.
             if (sa_Line.Length == 7)
-                this.mDataText = sa_Line[6];
+                this.mDataText = System.Web.HttpUtility.HtmlDecode(sa_Line[6]);
 
             MakeBitmap();
             ChkEnable();
@@ -73,7 +74,7 @@ namespace PrjElvinixXmlEditor
                 return;
             }
 
-            if (ChkDataX(mDataY))
+            if (ChkDataY(mDataY))
             {
                 FormBase.button_OK_CallBack(false);
                 return;
@@ -89,7 +90,8 @@ namespace PrjElvinixXmlEditor
             cl_line += mX + " ";
             cl_line += mY + " ";
             cl_line += "\"" + this.mFont.Name + "\" ";
-            cl_line += this.mFont.Size  + " ";
+            // The size is written as an integer, as the constructor and 003 read it with Convert.ToInt32.
+            cl_line += (int)this.mFont.Size  + " ";
             cl_line += "\"" + ClsTool.Color2String(this.mColor) + "\" ";
             // HtmlEncode turns a double quote into &quot;, so the text cannot close its quoted
             // field early.

@@ -157,7 +157,7 @@ namespace PrjElvinixXmlEditor
 									WriteLine(clWriter, "\t\t\t", "name", clAction.mName);
 
 									// Values equal to these defaults (layer 3, width 75, height
-									// 44, NORMAL mode) are not written, so only changed settings
+									// 44, ADD mode) are not written, so only changed settings
 									// appear in the file.
 									if (clAction.mLayer != 3)
 										WriteLine(clWriter, "\t\t\t", "layer", clAction.mLayer + "");
@@ -168,10 +168,10 @@ namespace PrjElvinixXmlEditor
 									if (clAction.mHeight != 44)
 										WriteLine(clWriter, "\t\t\t", "height", clAction.mHeight + "");
 
-									if (clAction.mMode != EN_MODE.NORMAL)
+									if (clAction.mMode != EN_MODE.ADD)
 									{
 										// The mode is stored as the lower-case enum name, for
-										// example "normal" for NORMAL.
+										// example "strong" for STRONG.
 										clBuf	=	clAction.mMode + "";
 										clBuf	=	clBuf.ToLower();
 
@@ -617,9 +617,9 @@ namespace PrjElvinixXmlEditor
 			int			clMax;
 			clMax	=	clPathArray.Count;
 	
-			// Only the first ten matching files are used. For example, dropping 12 images gives
-			// com1 to com10, and the last two are dropped.
-			if (clMax >= 10)	clMax	=	10;
+			// Only the first nine matching files are used, as com1 to com9 are saved. For example,
+			// dropping 12 images gives com1 to com9, and the last three are dropped.
+			if (clMax >= 9)	clMax	=	9;
 	
 			for (clIdx = 0; clIdx < clMax; ++clIdx)
 			{

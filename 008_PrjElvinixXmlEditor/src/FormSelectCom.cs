@@ -274,9 +274,8 @@ namespace PrjElvinixXmlEditor
 			mDataX = strSplitCell[1];	// Ｘ座標
 			mDataY = strSplitCell[2];	// Ｙ座標
 			mDataFilePath = strSplitCell[3];	// swf ファイルのパス
-			// For a name it does not know, Color.FromName returns a color with all ARGB parts zero
-			// instead of throwing.
-			mDataColor = Color.FromName( strSplitCell[4] );	// 背景色
+			// Read back as ClsTool.Color2String writes it in GetLine.
+			mDataColor = ClsTool.String2Color( strSplitCell[4] );	// 背景色
 			if( strSplitCell.Length >= 6 ){
 				// A non-numeric width or height throws FormatException out of the constructor; a
 				// missing one keeps 256.
