@@ -103,6 +103,29 @@ namespace Elvinix.Tests
 		}
 
 		[Fact]
+		public void PluginConnectsAndItsLabelResetsWhenTheLinkDrops()
+		{
+			FormEffect clForm = Start(null);
+			ClsPlugin clPlugin = new ClsPlugin();
+			clPlugin.Boot();
+			Form clConnect = Application.OpenForms.OfType<PrjElvinixEffectPlugin.FormMain>().Single();
+			try
+			{
+				Ui.Get<Button>(clConnect, "button_Connect").PerformClick();
+				Assert.NotNull(ClsPlugin.mControl);
+				Assert.True(Ui.Get<Label>(clConnect, "label_ConnectSuccess").Visible);
+
+				Dispose();
+				clPlugin.RecvComment(Comment("x", "y"));
+				Assert.Null(ClsPlugin.mControl);
+				Ui.Pump(1200);
+				Assert.False(Ui.Get<Label>(clConnect, "label_ConnectSuccess").Visible);
+				Assert.Equal("接続", Ui.Get<Button>(clConnect, "button_Connect").Text);
+			}
+			finally { clConnect.Close(); clPlugin.Disconnect(); Close(clForm); }
+		}
+
+		[Fact]
 		public void SendQueuesCommentsThePluginFetchesInOrder()
 		{
 			FormEffect clForm = Start(null);
@@ -143,17 +166,20 @@ namespace Elvinix.Tests
 		}
 
 		[Fact]
-		public void TimeConditionFiresOnceWhenPassed()
+		public void ViewerTimeFiresEachTimeConditionOnceWhenPassed()
 		{
 			FormEffect clForm = Start(XML008);
+			ClsPlugin clPlugin = new ClsPlugin();
+			ClsPlugin.mControl = new PrjElvinixEffectConnect.ClsIpcControl();
+			DateTime clNow = DateTime.Now;
 			try
 			{
-				Assert.Empty(Ran(() => FormEffect.ExecActionTime(900, 120000)));
-				Assert.Equal(new[] { "Elapsed" }, Ran(() => FormEffect.ExecActionTime(1000, 120000)));
-				Assert.Equal(new[] { "Left" }, Ran(() => FormEffect.ExecActionTime(5000, 60000)));
-				Assert.Empty(Ran(() => FormEffect.ExecActionTime(9000, 100)));
+				Assert.Empty(Ran(() => clPlugin.RecvTime(clNow.AddMilliseconds(-500), clNow.AddMinutes(2))));
+				Assert.Equal(new[] { "Elapsed" }, Ran(() => clPlugin.RecvTime(clNow.AddSeconds(-2), clNow.AddMinutes(2))));
+				Assert.Equal(new[] { "Left" }, Ran(() => clPlugin.RecvTime(clNow.AddSeconds(-5), clNow.AddSeconds(30))));
+				Assert.Empty(Ran(() => clPlugin.RecvTime(clNow.AddSeconds(-9), clNow)));
 			}
-			finally { Close(clForm); }
+			finally { clPlugin.Disconnect(); Close(clForm); }
 		}
 
 		[Fact]
