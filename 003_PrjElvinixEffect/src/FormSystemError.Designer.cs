@@ -11,7 +11,7 @@ namespace PrjElvinixEffect
 	{
 		private System.ComponentModel.IContainer components = null;
 
-		private System.Windows.Forms.PictureBox pictureBox_Icon;
+		protected System.Windows.Forms.PictureBox pictureBox_Icon;
 		private System.Windows.Forms.TextBox textBox_Message;
 		private System.Windows.Forms.Button button_OK;
 

@@ -11,7 +11,7 @@ namespace PrjElvinixEffect
 	{
 		private System.ComponentModel.IContainer components = null;
 
-		private System.Windows.Forms.PictureBox pictureBox_Help;
+		protected System.Windows.Forms.PictureBox pictureBox_Help;
 		private System.Windows.Forms.Button button_OK;
 
 		/// <summary>

@@ -4,9 +4,9 @@ using System.Windows.Forms;
 namespace PrjElvinixEffect
 {
 	/// <summary>
-	/// ヘルプ表示ダイアログ（デスクトップの取込み）
+	/// ヘルプ表示ダイアログ（デスクトップの取込み。背景の取込みのダイアログの画像を替えたもの）
 	/// </summary>
-	public partial class FormSystemHelp002 : Form
+	public class FormSystemHelp002 : FormSystemHelp001
 	{
 		/// <summary>
 		/// 表示するヘルプ
@@ -19,20 +19,12 @@ namespace PrjElvinixEffect
 		//コンストラクタ
 		public FormSystemHelp002(EN_HELP enHelp)
 		{
-			InitializeComponent();
-
 			switch (enHelp)
 			{
 				case EN_HELP.HELP001:
 					this.pictureBox_Help.Image = global::PrjElvinixEffect.Properties.Resources.help002;
 					break;
 			}
-		}
-
-		//OKボタン
-		private void button_OK_Click(object sender, EventArgs e)
-		{
-			this.Close();
 		}
 	}
 }

@@ -4,21 +4,15 @@ using System.Windows.Forms;
 namespace PrjElvinixEffect
 {
 	/// <summary>
-	/// 警告表示ダイアログ
+	/// 警告表示ダイアログ（エラー表示ダイアログの画像と題名を替えたもの）
 	/// </summary>
-	public partial class FormSystemWarning : Form
+	public class FormSystemWarning : FormSystemError
 	{
 		//コンストラクタ
-		public FormSystemWarning(string clMessage)
+		public FormSystemWarning(string clMessage) : base(clMessage)
 		{
-			InitializeComponent();
-			this.textBox_Message.Text = clMessage;
-		}
-
-		//OKボタン
-		private void button_OK_Click(object sender, EventArgs e)
-		{
-			this.Close();
+			this.pictureBox_Icon.Image = global::PrjElvinixEffect.Properties.Resources.warning;
+			this.Text = "警告";
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace PrjElvinixXmlEditor
 		private System.ComponentModel.IContainer components = null;
 
 		private System.Windows.Forms.TextBox textBox_TabName;
-		private System.Windows.Forms.Label label1;
+		protected System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Button button_OK;
 		private System.Windows.Forms.Button button_Cancel;
 
