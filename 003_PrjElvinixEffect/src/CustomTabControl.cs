@@ -27,6 +27,8 @@ namespace PrjElvinixEffect
         private EventHandler mClick = null;
         /// <summary>XML読み込みスレッド</summary>
         private Thread mThread = null;
+        /// <summary>XML読み込みの通し番号(最後の読み込みだけを登録する)</summary>
+        private int mLoadNo = 0;
 
         /// <summary>
         /// XMLを別スレッドで読み込む(終わるとUIスレッドでclDoneを呼ぶ)
@@ -37,6 +39,7 @@ namespace PrjElvinixEffect
         public void LoadXml(string clPath, bool boAdd, EventHandler clDone)
         {
             this.ThreadWaitFinish();
+            int inLoadNo = ++this.mLoadNo;
 
             if (boAdd == false)
             {
@@ -67,6 +70,10 @@ namespace PrjElvinixEffect
 
                 clContext.Post(delegate(object state)
                 {
+                    if (inLoadNo != this.mLoadNo)
+                    {
+                        return;
+                    }
                     this.FinishLoadXml(clTabList, clWarning, clError);
                     if (clDone != null)
                     {
@@ -164,7 +171,14 @@ namespace PrjElvinixEffect
             }
             clTab.Dispose();
             this.mTabList.RemoveAt(inIdx);
+            //--- タブ内のボタンにフォーカスがあると削除で例外になるため自分に移す
+            this.Focus();
             this.TabPages.RemoveAt(inIdx);
+            //--- 新しく選ばれたページを表示する
+            if (this.SelectedTab != null)
+            {
+                this.SelectedTab.Show();
+            }
         }
 
         /// <summary>
@@ -272,6 +286,8 @@ namespace PrjElvinixEffect
             }
             this.mTabList.Clear();
             this.mButtonTable.Clear();
+            //--- タブ内のボタンにフォーカスがあると削除で例外になるため自分に移す
+            this.Focus();
             this.TabPages.Clear();
         }
 

@@ -118,9 +118,10 @@ namespace swfmill
 					break;
 				case 21:
 				case 35:
-					// objectID, then the image bytes as they stand in the tag
+					// objectID, (JPEG3: the offset of the alpha data,) then the image bytes as they stand in the tag
 					clWriter.WriteStartElement(21 == inCode ? "DefineBitsJPEG2" : "DefineBitsJPEG3");
 					clWriter.WriteAttributeString("objectID", "" + clTag.ReadU16());
+					if (35 == inCode) clWriter.WriteAttributeString("offset_to_alpha", "" + clTag.ReadU32());
 					WriteData(clWriter, clTag.ReadRest());
 					clWriter.WriteEndElement();
 					break;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -47,14 +49,15 @@ namespace Elvinix.Tests
 
 		/// <summary>
 		/// A compressed SWF at 12.5 fps, 320x240 px: a 2x1 image (id 1), a shape filled with it (id 2)
-		/// placed at depth 1 at (100, 50) px, one frame.
+		/// placed at depth 1 at (100, 50) px, a JPEG with alpha (id 3), one frame.
 		/// </summary>
-		static string WriteSwf(byte[] clPixels)
+		static string WriteSwf(byte[] clPixels, byte[] clJpeg)
 		{
 			byte[] clBody = Bits(15, 5, 0, 15, 6400, 15, 0, 15, 4800, 15)
 				.Concat(new byte[] { 0x80, 0x0C }).Concat(U16(1))
 				.Concat(Tag(36, U16(1), new byte[] { 5 }, U16(2), U16(1), Zlib(clPixels)))
 				.Concat(Tag(2, U16(2), Bits(7, 5, 0, 7, 40, 7, 0, 7, 20, 7), new byte[] { 1, 0x41 }, U16(1), Bits(0, 1, 0, 1, 0, 5), new byte[] { 0, 0x10, 0 }))
+				.Concat(Tag(35, U16(3), BitConverter.GetBytes(4 + clJpeg.Length), new byte[] { 0xFF, 0xD9, 0xFF, 0xD8 }, clJpeg, Zlib(new byte[6])))
 				.Concat(Tag(26, new byte[] { 0x06 }, U16(1), U16(2), Bits(0, 1, 0, 1, 13, 5, 2000, 13, 1000, 13)))
 				.Concat(Tag(1)).Concat(Tag(0)).ToArray();
 			byte[] clZ = Zlib(clBody);
@@ -81,7 +84,9 @@ namespace Elvinix.Tests
 		public void ConvertWritesNyaWithHeaderDefinesAndFrames()
 		{
 			byte[] clPixels = { 0xFF, 0x10, 0x20, 0x30, 0x80, 0x40, 0x50, 0x60 };
-			string clSwf = WriteSwf(clPixels);
+			MemoryStream clJpeg = new MemoryStream();
+			using (Bitmap clBmp = new Bitmap(3, 2)) clBmp.Save(clJpeg, ImageFormat.Jpeg);
+			string clSwf = WriteSwf(clPixels, clJpeg.ToArray());
 			string clNya = Path.ChangeExtension(clSwf, ".nya");
 			File.Delete(clNya);
 			using (FormConverter clForm = Drop(clSwf))
@@ -99,8 +104,14 @@ namespace Elvinix.Tests
 				"DEFINE Start", "Type=DefineBitsLossless2", "objectID=1", "Format=5", "Width=2", "Height=1", "Data=" }, clLines.Take(16));
 			Assert.Equal(clPixels, clRecords[16]);
 			Assert.Equal(new[] { "----",
-				"Type=DefineShape", "objectID=2", "Left=0", "Right=2", "Top=0", "Bottom=1", "ClippedBitmapObjectID=1", "----", "DEFINE End",
-				"FRAME Start", "PlaceObject2,2,0,1,100,50", "ShowFrame", "End", "FRAME End" }, clLines.Skip(17));
+				"Type=DefineShape", "objectID=2", "Left=0", "Right=2", "Top=0", "Bottom=1", "ClippedBitmapObjectID=1", "----",
+				"Type=DefineBitsJPEG3", "objectID=3", "Data=" }, clLines.Skip(17).Take(12));
+			Assert.Equal(new[] { "----", "DEFINE End",
+				"FRAME Start", "PlaceObject2,2,0,1,100,50", "ShowFrame", "End", "FRAME End" }, clLines.Skip(30));
+			//--- the JPEG3 image loads in 003 at the JPEG's size
+			object clDefine = PrjElvinixEffect.ClsEffectNya.CreateNyaInfo(clNya).mDefineObject[3];
+			using (Bitmap clImage = (Bitmap)Ui.Call(typeof(PrjElvinixEffect.CustomTabControl), "LoadNya", clDefine, clNya, 3))
+				Assert.Equal(new Size(3, 2), clImage.Size);
 		}
 
 		[Fact]

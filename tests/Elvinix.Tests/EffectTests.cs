@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Text;
@@ -90,16 +91,39 @@ namespace Elvinix.Tests
 		}
 
 		[Fact]
+		public void TwoReloadsWithFocusOnAButtonLeaveEachTabOnce()
+		{
+			FormEffect clForm = Start(XML008);
+			try
+			{
+				CustomTabControl clTab = Ui.Get<CustomTabControl>(clForm, "tabControl");
+				//--- a user's click leaves the focus on the button inside the tab page
+				Assert.True(clTab.TabPages[0].Controls[0].Controls[0].Focus());
+				Ui.Dialogs(() =>
+				{
+					Ui.Call(clForm, "toolStripButton_ReLoad_Click", clForm, EventArgs.Empty);
+					Ui.Call(clForm, "toolStripButton_ReLoad_Click", clForm, EventArgs.Empty);
+					Ui.Pump(600);
+				});
+				Assert.Equal(new[] { "T1", "T2" }, clTab.TabPages.Cast<TabPage>().Select(p => p.Text));
+			}
+			finally { Close(clForm); }
+		}
+
+		[Fact]
 		public void BridgeCommentRunsOnlyActionsWhoseConditionsAllMatch()
 		{
 			FormEffect clForm = Start(XML008);
-			var clIpc = new PrjElvinixEffectConnect.ClsIpcControl();
+			PrjElvinixEffectConnect.ClsIpcControl clIpc = null;
 			try
 			{
-				Assert.Equal(new[] { "Both" }, Ran(() => clIpc.RecvComment(Comment("hello & bye", "LIMECHAT2"))));
+				//--- 007 as started: PrjElvinixUstBridge.exe name comment (its user is LIMECHAT2)
+				MethodInfo clMain = Assembly.Load("PrjElvinixUstBridge").EntryPoint;
+				Assert.Equal(new[] { "Both" }, Ran(() => clMain.Invoke(null, new object[] { new[] { "bob", "hello & bye" } })));
+				clIpc = new PrjElvinixEffectConnect.ClsIpcControl();
 				Assert.Empty(Ran(() => clIpc.RecvComment(Comment("hello & bye", "other"))));
 			}
-			finally { clIpc.Dispose(); Close(clForm); }
+			finally { if (clIpc != null) clIpc.Dispose(); Close(clForm); }
 		}
 
 		[Fact]
