@@ -27,18 +27,13 @@ namespace PrjElvinixTimer {
             this.mTime = clTime;
             this.textBox_Index.Text = clIndex;
 
-            // 読めない時間（空など）は 0 から入力する
-            ClsTime clTimeItem = new ClsTime();
-            try {
-                clTimeItem.SetTime(clTime);
-            }
-            catch (Exception) {
-                clTimeItem = new ClsTime();
-            }
-            this.numericUpDown_Hour.Value = clTimeItem.mHour;
-            this.numericUpDown_Minute.Value = clTimeItem.mMinute;
-            this.numericUpDown_Second.Value = clTimeItem.mSecond;
-            this.numericUpDown_Mili.Value = clTimeItem.mMili;
+            // 一覧と同じ読み方をする（読めない時間（空など）は 0 から入力する）
+            DateTime clTimeItem;
+            ClsTime.String2DateTime(clTime, out clTimeItem);
+            this.numericUpDown_Hour.Value = clTimeItem.Hour;
+            this.numericUpDown_Minute.Value = clTimeItem.Minute;
+            this.numericUpDown_Second.Value = clTimeItem.Second;
+            this.numericUpDown_Mili.Value = clTimeItem.Millisecond;
 
         }
 

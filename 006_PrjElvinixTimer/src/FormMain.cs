@@ -1123,8 +1123,8 @@ namespace PrjElvinixTimer {
             }
 
             if (e.Modifiers == Keys.Control) {
-                // Key value 65 with Ctrl is Ctrl+A, which selects every row.
-                if (e.KeyValue == 65) {
+                // A with Ctrl is Ctrl+A, which selects every row.
+                if (e.KeyCode == Keys.A) {
                     foreach (ListViewItem gLVItem in listView.Items) {
                         gLVItem.Selected = true;
                     }

@@ -115,6 +115,30 @@ namespace Elvinix.Tests
 		}
 
 		[Fact]
+		public void ARowEditKeepsAnMmSsBestTimeAndCtrlASelectsEveryRow()
+		{
+			File.WriteAllText(Path.Combine(SaveDir, "Run(1).txt"), "mm:ss.fff\r\na,01:02.345,,\r\nb,00:03.000,,\r\n");
+			FormMain clForm = Start("");
+			try
+			{
+				ListView clList = Ui.Get<ListView>(clForm, "listView");
+				clList.Items[0].Selected = true;
+				Ui.Dialogs(() => Ui.Call(clForm, "listView_MouseDoubleClick", clList, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)),
+					f => Ui.Get<Button>(f, "button_OK").PerformClick());
+				DateTime clTime;
+				Assert.True(ClsTime.String2DateTime(Row(clForm, 0).SubItems[1].Text, out clTime));
+				Assert.Equal(new TimeSpan(0, 0, 1, 2, 345), clTime.TimeOfDay);
+
+				Ui.Call(clList, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A));
+				Assert.Equal(2, clList.SelectedItems.Count);
+			}
+			finally
+			{
+				clForm.Close();
+			}
+		}
+
+		[Fact]
 		public void TheLayoutSavedOnCloseIsWhatTheSetupChoiceLoads()
 		{
 			using (FileStream clFile = File.Create(Path.Combine(SaveDir, "Mine.xml")))
