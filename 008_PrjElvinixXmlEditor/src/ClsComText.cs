@@ -48,9 +48,8 @@ namespace PrjElvinixXmlEditor
             int in_fontsize = System.Convert.ToInt32(sa_Line[4]);
             this.mDataFont = new Font(cl_font, in_fontsize);
             this.mDataColor = ClsTool.String2Color(sa_Line[5]);
-            // GetLine writes the text HtmlEncoded, so it is decoded here.
             if (sa_Line.Length == 7)
-                this.mDataText = System.Web.HttpUtility.HtmlDecode(sa_Line[6]);
+                this.mDataText = sa_Line[6];
 
             MakeBitmap();
             ChkEnable();
@@ -93,9 +92,7 @@ namespace PrjElvinixXmlEditor
             // The size is written as an integer, as the constructor and 003 read it with Convert.ToInt32.
             cl_line += (int)this.mFont.Size  + " ";
             cl_line += "\"" + ClsTool.Color2String(this.mColor) + "\" ";
-            // HtmlEncode turns a double quote into &quot;, so the text cannot close its quoted
-            // field early.
-            cl_line += "\"" + System.Web.HttpUtility.HtmlEncode(this.mText) + "\"";
+            cl_line += "\"" + this.mText + "\"";
 
             return cl_line;
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text;
-using System.Web;
 using System.Windows.Forms;
 using PrjElvinixEffect;
 
@@ -40,12 +39,12 @@ namespace PrjElvinixXmlEditor
 
 		/// <summary>
 		/// Writes one element on its own line as head, start tag, value and end tag. The value is
-		/// not escaped here.
+		/// escaped here, once, for XML.
 		/// </summary>
 		private void WriteLine(StreamWriter clWriter, string clHead, string clTag, string clName)
 		{
 			string		clInfo;
-			clInfo	=	string.Format("{0}<{1}>{2}</{1}>", clHead, clTag, clName);
+			clInfo	=	string.Format("{0}<{1}>{2}</{1}>", clHead, clTag, System.Security.SecurityElement.Escape(clName));
 			clWriter.WriteLine(clInfo);
 		}
 
@@ -194,12 +193,7 @@ namespace PrjElvinixXmlEditor
 										WriteLine(clWriter, "\t\t\t", "comtime", clAction.mComTime);
 
 									if (clAction.mComChat != null && clAction.mComChat != "")
-									{
-										// Only the chat text is HTML-encoded. All other values are
-										// written exactly as they are.
-										clBuf			=	HttpUtility.HtmlEncode(clAction.mComChat);
-										WriteLine(clWriter, "\t\t\t", "comchat", clBuf);
-									}
+										WriteLine(clWriter, "\t\t\t", "comchat", clAction.mComChat);
 
 									if (clAction.mComUser_id != null && clAction.mComUser_id != "")
 										WriteLine(clWriter, "\t\t\t", "comuser_id", clAction.mComUser_id);

@@ -90,8 +90,12 @@ namespace Elvinix.Tests
 			try
 			{
 				clForm.Show();
-				Open(clForm, TempXml("src", Xml));
+				// & and < in the tab and button names, the chat condition, a /send line and a /text text
+				Open(clForm, TempXml("src", Xml.Replace("T1<", "T&amp;1&lt;<").Replace("B1<", "B&amp;1&lt;<").Replace("ko<", "k&lt;o<")
+					.Replace("\"xy\"</com2>", "\"Tom &amp; &lt;Jerry&gt;\"</com2>\n\t\t\t<com3>/send \"184\" Q&amp;A &lt;now</com3>")));
 				string clBefore = Dump(Tabs(clForm));
+				Assert.StartsWith("[T&1<]B&1<,100,44,3,STRONG,^wa&k<o,;", clBefore);
+				Assert.Contains(";/text 0 ${bottom-10} \"Sans\" 12 \"White\" \"Tom & <Jerry>\";/send \"184\" Q&A <now;", clBefore);
 				string clPath = TempXml("saved", null);
 				var clSeen = Ui.Dialogs(() => Ui.Call(clForm, "SaveXml", clPath));
 				Assert.Contains(clSeen, s => s.Contains("正常に保存できました"));
@@ -100,8 +104,12 @@ namespace Elvinix.Tests
 				Assert.Single(File.ReadAllLines(clPath), l => l.Contains("<mode>"));
 
 				Ui.Call(clForm, "ToolStripMenuItem_New_Click", null, EventArgs.Empty);
-				Open(clForm, clPath);
+				Assert.Empty(Ui.Dialogs(() => Open(clForm, clPath)));
 				Assert.Equal(clBefore, Dump(Tabs(clForm)));
+				// saved again, the file is the same
+				string clAgain = TempXml("again", null);
+				Ui.Dialogs(() => Ui.Call(clForm, "SaveXml", clAgain));
+				Assert.Equal(File.ReadAllText(clPath), File.ReadAllText(clAgain));
 			}
 			finally { clForm.Close(); }
 		}
@@ -159,10 +167,11 @@ namespace Elvinix.Tests
 			Assert.False(Ui.Get<Button>(clForm, "button_OK").Enabled);
 			clProps["mY"].SetValue(clObj, "${bottom-10}");
 			clProps["mFont"].SetValue(clObj, new Font(FontFamily.GenericSansSerif, 10.5f));
-			clProps["mText"].SetValue(clObj, "a \"b\" & c");
+			clProps["mText"].SetValue(clObj, "a <b> & c");
 			string clLine = Ok(clForm);
 			Assert.StartsWith("/text ${right-5} ${bottom-10} \"", clLine);
-			Assert.EndsWith("\" 10 \"White\" \"a &quot;b&quot; &amp; c\"", clLine);
+			// the text stays as typed; the XML is escaped only where it is written
+			Assert.EndsWith("\" 10 \"White\" \"a <b> & c\"", clLine);
 
 			// editing the line again gives it back unchanged
 			Assert.Equal(clLine, Ok(new FormBase(EN_USERCONTROL.COMTEXT, clLine, true)));
