@@ -307,6 +307,8 @@ namespace PrjElvinixConverter {
 
 				// 出力
 				string standardOutput = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				p.Dispose();
 
 				// パースしやすいようにソースを読み込む
 				XmlDocument document = new XmlDocument();
@@ -818,9 +820,8 @@ namespace PrjElvinixConverter {
 
 			// 拡張子の確認
 			string extName = System.IO.Path.GetExtension(file_path);
-			// The extension comparison is case-sensitive, so a dropped "X.SWF" is silently
-			// ignored.
-			if(extName != ".swf"){
+			// The extension is compared without case, so a dropped "X.SWF" is taken too.
+			if(extName.ToLower() != ".swf"){
 				return;
 			}
 

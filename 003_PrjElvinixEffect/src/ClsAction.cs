@@ -442,8 +442,11 @@ namespace PrjElvinixEffect
         /// <returns>作成情報</returns>
         public ClsAction Clone()
         {
-            //--- クローン
-            return this.MemberwiseClone() as ClsAction;
+            //--- クローン(コマンド表は複製ごとに持つ)
+            ClsAction clAction = this.MemberwiseClone() as ClsAction;
+            clAction.mComTable = this.mComTable == null ? null : this.mComTable.Clone() as Hashtable;
+            clAction.mComLineTable = this.mComLineTable == null ? null : this.mComLineTable.Clone() as Hashtable;
+            return clAction;
         }
     }
 }

@@ -302,7 +302,8 @@ namespace PrjElvinixEffect
 		//シーケンスの実行
 		public void Exec(Graphics clGraphic, ClsExec clExec, int inComNo, bool boDraw)
 		{
-			if (mNyaInfo == null) return;
+			// A script with no frames draws nothing.
+			if (mNyaInfo == null || mNyaInfo.mFrame.Count == 0) return;
 
 			//フレーム取得
 			TimeSpan objTimeSpan = DateTime.Now - mOldTime;
@@ -327,7 +328,6 @@ namespace PrjElvinixEffect
 			//Exportを記録
 			int inObjectID, inX, inY;
 			string clName;
-			// A script with no frames has Count 0, so frame 0 is not present here.
 			ArrayList objArrayFrame = mNyaInfo.mFrame[inFrame] as ArrayList;
 			int inCount = objArrayFrame.Count;
 			// Export names are collected before any drawing so that placements in the same frame

@@ -64,6 +64,7 @@ namespace PrjElvinixEffect
 					StringFormat stf = new StringFormat();
 					// Text wraps at 1280 wide, so the bitmap width stays at 1280 or less.
 					clSizeF = objGraphics.MeasureString(clText, objFont, 1280, stf);
+					stf.Dispose();
 				}
 				// A measured width or height under 1 makes the Bitmap constructor throw, and then
 				// null is never returned.
@@ -74,7 +75,8 @@ namespace PrjElvinixEffect
 					{
 						objGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 					}
-					objGraphics.DrawString(clText, objFont, objBrush, 0, 0);
+					// 計測と同じ 1280 幅で折り返して描く
+					objGraphics.DrawString(clText, objFont, objBrush, new RectangleF(0, 0, 1280, clSizeF.Height));
 				}
 			}
 			finally

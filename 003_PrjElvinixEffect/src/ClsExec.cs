@@ -53,8 +53,10 @@ namespace PrjElvinixEffect
             {
                 wc = new WebClient();
                 stream = wc.OpenRead(mUrlGetImage);
-                // The Bitmap is built while the stream is still open, before finally closes it.
-                mBmpGetImage = new Bitmap(stream);
+                // The Bitmap keeps a copy of the data, since finally closes the stream.
+                MemoryStream clMemory = new MemoryStream();
+                stream.CopyTo(clMemory);
+                mBmpGetImage = new Bitmap(clMemory);
             }
             catch (Exception e)
             {

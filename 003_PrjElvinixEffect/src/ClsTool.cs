@@ -281,10 +281,11 @@ namespace PrjElvinixEffect
 			gpclRegex = new Regex(@"\${([0-9]+)-([0-9]+)\}", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 			gpclMatch = gpclRegex.Match(clCom);
 
-			if(gpclMatch.Success) {
+			while(gpclMatch.Success) {
 				int rndBegin = Convert.ToInt32(gpclMatch.Groups[1].Value);
 				int rndEnd = Convert.ToInt32(gpclMatch.Groups[2].Value);
-				clCom = gpclRegex.Replace(clCom, "" + (mRand.Next(rndEnd - rndBegin) + rndBegin));
+				clCom = gpclRegex.Replace(clCom, "" + mRand.Next(Math.Min(rndBegin, rndEnd), Math.Max(rndBegin, rndEnd)), 1);
+				gpclMatch = gpclRegex.Match(clCom);
 			}
 
 
@@ -339,10 +340,11 @@ namespace PrjElvinixEffect
 			gpclRegex = new Regex(@"\$\{([0-9]+)-([0-9]+)\}", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 			gpclMatch = gpclRegex.Match(clCom);
 
-			if(gpclMatch.Success) {
+			while(gpclMatch.Success) {
 				int rndBegin = Convert.ToInt32(gpclMatch.Groups[1].Value);
 				int rndEnd = Convert.ToInt32(gpclMatch.Groups[2].Value);
-				clCom = gpclRegex.Replace(clCom, "" + (mRand.Next(rndEnd - rndBegin) + rndBegin));
+				clCom = gpclRegex.Replace(clCom, "" + mRand.Next(Math.Min(rndBegin, rndEnd), Math.Max(rndBegin, rndEnd)), 1);
+				gpclMatch = gpclRegex.Match(clCom);
 			}
 
 
@@ -399,7 +401,7 @@ namespace PrjElvinixEffect
 
 					if(gpclMatch.Success) {
 						int inBase = (int)(inBaseXX * Convert.ToDouble(gpclMatch.Groups[1].Value) / 100.0);
-						clCom = gpclRegex.Replace(clCom, "" + inBase);
+						clCom = gpclRegex.Replace(clCom, "" + inBase, 1);
 						boLoop = true;
 					}
 				}
@@ -417,7 +419,7 @@ namespace PrjElvinixEffect
 
 					if(gpclMatch.Success) {
 						int inBase = (int)(inBaseYY * Convert.ToDouble(gpclMatch.Groups[1].Value) / 100.0);
-						clCom = gpclRegex.Replace(clCom, "" + inBase);
+						clCom = gpclRegex.Replace(clCom, "" + inBase, 1);
 						boLoop = true;
 					}
 				}
@@ -443,7 +445,7 @@ namespace PrjElvinixEffect
 
 				if(gpclMatch.Success) {
 					double inValue = clAction.GetValueDouble(gpclMatch.Groups[1].Value);
-					clCom = gpclRegex.Replace(clCom, inValue.ToString("f2"));
+					clCom = gpclRegex.Replace(clCom, inValue.ToString("f2"), 1);
 					boLoop = true;
 				}
 
@@ -491,7 +493,7 @@ namespace PrjElvinixEffect
 
 					clAction.SetValue(clVariable, "" + inRet);
 
-					clCom = gpclRegex.Replace(clCom, "" + inRet);
+					clCom = gpclRegex.Replace(clCom, "" + inRet, 1);
 					boLoop = true;
 				}
 			} while(boLoop);
@@ -530,11 +532,12 @@ namespace PrjElvinixEffect
 			gpclRegex = new Regex(@"\$\{([0-9]+)-([0-9]+)\}", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 			gpclMatch = gpclRegex.Match(clCom);
 
-			if(gpclMatch.Success) {
+			while(gpclMatch.Success) {
 				int rndBegin = Convert.ToInt32(gpclMatch.Groups[1].Value);
 				int rndEnd = Convert.ToInt32(gpclMatch.Groups[2].Value);
 
-				clCom = gpclRegex.Replace(clCom, "" + (mRand.Next(rndEnd - rndBegin) + rndBegin));
+				clCom = gpclRegex.Replace(clCom, "" + mRand.Next(Math.Min(rndBegin, rndEnd), Math.Max(rndBegin, rndEnd)), 1);
+				gpclMatch = gpclRegex.Match(clCom);
 			}
 
 			bool boLoop = false;
@@ -546,7 +549,7 @@ namespace PrjElvinixEffect
 
 				if(gpclMatch.Success) {
 					double inValue = clAction.GetValueDouble(gpclMatch.Groups[1].Value);
-					clCom = gpclRegex.Replace(clCom, inValue.ToString("f2"));
+					clCom = gpclRegex.Replace(clCom, inValue.ToString("f2"), 1);
 					boLoop = true;
 				}
 			} while(boLoop);
@@ -1070,6 +1073,10 @@ namespace PrjElvinixEffect
 			int inHeight = nBottom - nTop;
 
 			if(clFilter == "nejire") {
+				//ずらす段が一つも取れない高さでは何もしない
+				if(clDst.Height < NEJIRE_SPAN) {
+					return;
+				}
 
 				//画像を作り置き
 				if(GpclNejireBmp != null) {

@@ -66,7 +66,7 @@ namespace PrjElvinixEffect {
             for (var i = 0; i < stride; i++) {
               // Source rows are read bottom-up, so row 0 of the bitmap takes the last buffer row
               // and the frame ends upright; e.g. height 480 maps line 0 to source row 479.
-              ptrScan0[i + line * stride] = ptrBuffer[i + (intScanLine - 1 - line) * stride];
+              ptrScan0[i + line * bmpData.Stride] = ptrBuffer[i + (intScanLine - 1 - line) * stride];
             }
           }
 

@@ -1248,6 +1248,7 @@ namespace PrjElvinixEffect
 				AspectSetupDesktop();
 				textBox_Graphic.Text = FormEffect.mData.mEffectBackGraphic;
 				trackBar_FPS.Value = FormEffect.mData.mEffectFPS;
+				timerMain.Interval = 1000 / trackBar_FPS.Value;
 				label_FPS.Text = "" + FormEffect.mData.mEffectFPS + "fps";
 				pictureBox_BackColor.BackColor = FormEffect.mData.mEffectBackColor;
 				comboBox_InterpolationMode.SelectedIndex = FormEffect.mData.mEffectInterpolationMode;
@@ -1840,9 +1841,9 @@ namespace PrjElvinixEffect
 		{
 			try
 			{
-				// The width is parsed before the full-width text is replaced, so full-width input
-				// lands in the catch and resets to 640. Values up to 252 are raised to 252.
-				int m = Convert.ToInt32( textBox_W.Text );
+				// Full-width digits are replaced before parsing; unparsable text resets to 640.
+				// Values up to 252 are raised to 252.
+				int m = Convert.ToInt32( CngTextReplace( textBox_W.Text ) );
 				if( m <= 252 )
 				{
 					textBox_W.Text = "" + 252;
@@ -1867,7 +1868,7 @@ namespace PrjElvinixEffect
 			{
 				// The same order applies here: values up to 189 become 189, and unparsable text
 				// resets to 480.
-				int m = Convert.ToInt32( textBox_H.Text );
+				int m = Convert.ToInt32( CngTextReplace( textBox_H.Text ) );
 				if( m <= 189 )
 				{
 					textBox_H.Text = "" + 189;
@@ -1934,10 +1935,10 @@ namespace PrjElvinixEffect
 			}
 			
 			FormEffect.mData.mEffectImagePath = textBox_ImagePath.Text;
-			// The text boxes are parsed again here, so text that failed in a Leave handler throws
-			// at this point.
-			FormEffect.mData.mEffectX = Convert.ToInt32( textBox_X.Text );
-			FormEffect.mData.mEffectY = Convert.ToInt32( textBox_Y.Text );
+			// The text boxes are parsed again here; X or Y text that failed in its Leave handler
+			// keeps the last value that was read.
+			FormEffect.mData.mEffectX = ClsTool.ConvertToInt32( textBox_X.Text , mDesktopX );
+			FormEffect.mData.mEffectY = ClsTool.ConvertToInt32( textBox_Y.Text , mDesktopY );
 			FormEffect.mData.mEffectW = Convert.ToInt32( textBox_W.Text );
 			FormEffect.mData.mEffectH = Convert.ToInt32( textBox_H.Text );
 			FormEffect.mData.mEffectOutputWidth = mOutputW;
@@ -2005,8 +2006,8 @@ namespace PrjElvinixEffect
 		}
 		
 		/// <summary>
-		/// Redraws the preview on each tick. The interval follows the FPS slider, and the first
-		/// interval is 1000 / FPS only after the slider has been moved.
+		/// Redraws the preview on each tick. The interval is 1000 / FPS of the slider, from the
+		/// saved FPS at load on.
 		/// </summary>
 		private void timerMain_Tick( object sender, EventArgs e )
 		{
@@ -2014,9 +2015,8 @@ namespace PrjElvinixEffect
 			int iH = pictureBox_Back.Height;
 			Rectangle stRectangle = default( Rectangle );
 			
-			// This bitmap is the fallback when no camera is open; in every other branch it is
-			// replaced, so the one made here is not disposed.
-			Bitmap tmpBitmap = new Bitmap( iW , iH );
+			// Each branch makes the bitmap; with no camera open it is an empty one.
+			Bitmap tmpBitmap = null;
 			
 			if( mSelectIndex == 0 )
 			{
@@ -2050,6 +2050,7 @@ namespace PrjElvinixEffect
 			else
 			{
 				if( mVideoCapture != null ) tmpBitmap = mVideoCapture.CaptureCamera();
+				else tmpBitmap = new Bitmap( iW , iH );
 				
 				stRectangle = new Rectangle( 0 , 0 , iW , iH );
 			}
@@ -2151,6 +2152,7 @@ namespace PrjElvinixEffect
 						break;
 				}
 			}
+			tmpBitmap.Dispose();
 		}
 
 		private void button_Graphic_Click(object sender, EventArgs e)
@@ -2260,9 +2262,9 @@ namespace PrjElvinixEffect
 			
 			string clFile = fileNames[0];
 			
-			// A dropped file only sets the path text; the preview is not rebuilt until the size
-			// mode or color changes.
+			// A dropped file sets the path text and rebuilds the preview, as the browse button does.
 			textBox_Graphic.Text = clFile;
+			MakeBackGraphic( clFile );
 		}
 
 		private void checkBox_DrawDesktop_CheckedChanged(object sender, EventArgs e)

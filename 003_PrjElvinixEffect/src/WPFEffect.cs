@@ -247,7 +247,7 @@ namespace PrjElvinixEffect
 				{
 					string[] com = clAction.GetCom("com" + k);
 					if (com == null)	{ continue; }
-					if (com[0] == "/next")
+					if (com[0] == "/next" && com.Length >= 3)
 					{
 						clExec.mNextComNo = k;
 						break;
@@ -518,7 +518,8 @@ namespace PrjElvinixEffect
 					int y = (int)Convert.ToDouble( data );
 
 					data = ClsTool.ReplaceStaticInfo(pclCom[3]);
-					data = ClsTool.ReplaceChatInfo(clAction, data, chatInfo);
+					// 実行ファイル名にはコメントの内容を入れない
+					data = ClsTool.ReplaceChatInfo(clAction, data, null);
 					data = ClsTool.ConvertFullPath( data );
 					
 					System.Diagnostics.Process process = System.Diagnostics.Process.Start(data);
@@ -528,6 +529,7 @@ namespace PrjElvinixEffect
 					ClsWin32API.GetWindowRect( process.MainWindowHandle, out rect );
 					
 					ClsWin32API.MoveWindow( process.MainWindowHandle, (int)(Left + x), (int)(Top + y), rect.Width, rect.Height, 1 );
+					process.Dispose();
 				}
 				else if(command == "/ext")
 				{
@@ -674,7 +676,10 @@ namespace PrjElvinixEffect
 			
 			using(FileStream fsSrc = new FileStream(clFilePath, FileMode.Open, FileAccess.Read))
 			{
-				picture = new Bitmap(fsSrc);
+				// 画像はストリームを閉じた後も使うので、データの写しから作る
+				MemoryStream msSrc = new MemoryStream();
+				fsSrc.CopyTo(msSrc);
+				picture = new Bitmap(msSrc);
 
 				fsSrc.Close();
 				fsSrc.Dispose();
@@ -885,7 +890,9 @@ namespace PrjElvinixEffect
 												Bitmap pBitmap = null;
 												using(FileStream fsSrc = new FileStream(value, FileMode.Open, FileAccess.Read))
 												{
-													pBitmap = new Bitmap(fsSrc);
+													MemoryStream msSrc = new MemoryStream();
+													fsSrc.CopyTo(msSrc);
+													pBitmap = new Bitmap(msSrc);
 													fsSrc.Close();
 													fsSrc.Dispose();
 												}
@@ -1068,6 +1075,7 @@ namespace PrjElvinixEffect
 									clExec.mTextInput.TopMost = this.Topmost;
 									clExec.mTextInput.ShowDialog();
 									strData = clExec.mTextInput.mText;
+									clExec.mTextInput.Dispose();
 									clExec.mTextInput = null;
 								}
 								else
@@ -1322,6 +1330,8 @@ namespace PrjElvinixEffect
 			catch(Exception ex)
 			{
 				ClsTool.Error("WPFEffect", "timerMain_Tick", ex.Message);
+				// エラーの後も描画を続ける(エラー表示中に閉じられた時はタイマーが無い)
+				if( this.timerMain != null ){ this.timerMain.Enabled = true; }
 			}
 		}
 

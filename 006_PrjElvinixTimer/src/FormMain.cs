@@ -566,6 +566,9 @@ namespace PrjElvinixTimer {
                 return;
             }
             string gsPath = gForm.GetPath();
+            // Only the file name is kept. On close, the settings are written under the same name
+            // in the save folder, also when the file is not there yet or could not be read.
+            this.mXmlFileName = System.IO.Path.GetFileName(gsPath);
 
             bool gbExist = File.Exists(gsPath);
             if (gbExist) {
@@ -576,9 +579,6 @@ namespace PrjElvinixTimer {
                     // A settings file that fails to read falls back to defaults below, without an
                     // error message.
                     this.mSave = (ClsSave)xml.Deserialize(gFile);
-                    // Only the file name is kept. On close, the settings are written under the
-                    // same name in the save folder.
-                    this.mXmlFileName = System.IO.Path.GetFileName(gsPath);
                 }
                 catch (Exception) {
                     this.mSave = null;
@@ -1242,8 +1242,8 @@ namespace PrjElvinixTimer {
             //保存データ
             string gsPath = "";
             gsPath += GetSaveDirectory();
-            // When no settings file was read, mXmlFileName is still the empty string set at its
-            // declaration.
+            // With the standard layout chosen, mXmlFileName is the empty string and nothing is
+            // written.
             gsPath += "\\" + this.mXmlFileName;
             FileStream gFile = null;
             try {

@@ -47,7 +47,7 @@ namespace PrjElvinixXmlEditor
 				this.mDataFilePath = clsPart[3];
 				try
 				{
-					using( FileStream fs = new FileStream( clsPart[3] , FileMode.Open ) )
+					using( FileStream fs = new FileStream( clsPart[3] , FileMode.Open , FileAccess.Read ) )
 					{
 						using( Bitmap bmp = new Bitmap( fs ) )
 						{
@@ -146,7 +146,7 @@ namespace PrjElvinixXmlEditor
 					}
 					if( ClsTool.FileExists( value ) == true )
 					{
-                        using( FileStream fs = new FileStream( value , FileMode.Open ) )
+                        using( FileStream fs = new FileStream( value , FileMode.Open , FileAccess.Read ) )
 						{
 							using( Bitmap bmp = new Bitmap( fs ) )
 							{

@@ -40,7 +40,7 @@ namespace PrjElvinixXmlEditor
 			{
 				try
 				{
-					using( FileStream fs = new FileStream( clsPart[3] , FileMode.Open ) )
+					using( FileStream fs = new FileStream( clsPart[3] , FileMode.Open , FileAccess.Read ) )
 					{
 						using( Bitmap bmp = new Bitmap( fs ) )
 						{
@@ -134,7 +134,7 @@ namespace PrjElvinixXmlEditor
 					}
 					if( ClsTool.FileExists( value ) == true )
 					{
-						using( FileStream fs = new FileStream( value , FileMode.Open ) )
+						using( FileStream fs = new FileStream( value , FileMode.Open , FileAccess.Read ) )
 						{
 							using( Bitmap bmp = new Bitmap( fs ) )
 							{

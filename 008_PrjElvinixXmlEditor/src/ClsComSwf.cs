@@ -120,6 +120,8 @@ namespace PrjElvinixXmlEditor
 						// Reads all output before parsing, so the call blocks until swfmill
 						// finishes writing.
 						string pcXml = p.StandardOutput.ReadToEnd();
+						p.WaitForExit();
+						p.Dispose();
                         var doc = new System.Xml.XmlDocument();
 						// A null resolver stops the parser from fetching external DTDs or
 						// entities.

@@ -104,7 +104,8 @@ namespace PrjElvinixXmlEditor
         /// </summary>
         private void MakeBitmap()
         {
-
+            //前のプレビューを開放
+            if (mBmp != null) mBmp.Dispose();
 
             //テキストがない場合に定数サイズが帰ってこないのを防止
             if (mDataText == null || mDataText == "")
@@ -142,6 +143,7 @@ namespace PrjElvinixXmlEditor
                 //文字列を描く
                 g.DrawString(this.mDataText, this.mDataFont, brush, point);
             }
+            brush.Dispose();
 
         }
 

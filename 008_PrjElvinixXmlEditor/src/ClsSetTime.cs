@@ -49,9 +49,8 @@ namespace PrjElvinixXmlEditor
 			{
 				pcRes += "@";
 			}
-			// Converts seconds back to milliseconds, e.g. 1.5 gives 1500; fractions below 1 ms are
-			// truncated.
-			pcRes += (int)( this.mTime * 1000 );
+			// Writes the stored milliseconds as they are, e.g. 1.5 s is 1500.
+			pcRes += this.mDataTime;
 			return pcRes;
 		}
 		/// <value>残り時間</value>

@@ -597,7 +597,11 @@ namespace PrjElvinixXmlEditor
 			clFrmNewBtn	=	new FormNewButton("");
 			clFrmNewBtn.ShowDialog();
 			// Cancelling the name dialog discards the whole drop.
-			if (clFrmNewBtn.DialogResult != DialogResult.OK) return;
+			if (clFrmNewBtn.DialogResult != DialogResult.OK)
+			{
+				clFrmNewBtn.Dispose();
+				return;
+			}
 	
 			clTitle		=	clFrmNewBtn.mName;
 			clFrmNewBtn.Close();

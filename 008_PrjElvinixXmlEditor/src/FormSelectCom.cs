@@ -178,6 +178,8 @@ namespace PrjElvinixXmlEditor
 						objPSI.UseShellExecute = false;
 						System.Diagnostics.Process objProcess = System.Diagnostics.Process.Start( objPSI );
 						string strLine = objProcess.StandardOutput.ReadToEnd();
+						objProcess.WaitForExit();
+						objProcess.Dispose();
 						System.Xml.XmlDocument objXD = new System.Xml.XmlDocument();
 						// No external DTD or entity is fetched while parsing.
 						objXD.XmlResolver = null;

@@ -58,8 +58,12 @@ namespace Elvinix.Tests
 		[Fact]
 		public void OkSavesChangedValuesAndTheNextStartReadsThemBack()
 		{
+			int inX = 0;
 			List<string> clSeen = OpenFromMain(f =>
 			{
+				//--- an X that is no number keeps the last one read
+				inX = FormEffect.mData.mEffectX;
+				Ui.Get<TextBox>(f, "textBox_X").Text = "abc";
 				Ui.Get<TrackBar>(f, "trackBar_FPS").Value = 42;
 				Ui.Get<ComboBox>(f, "comboBox_Output").SelectedIndex = 10;
 				Ui.Get<CheckBox>(f, "checkBox_AntiAlias").Checked = true;
@@ -70,8 +74,8 @@ namespace Elvinix.Tests
 				Assert.Equal("/tmp/effect_images", FormEffect.mTable["imagepath"]);
 				new FormEffect().Dispose();
 				ClsData clData = FormEffect.mData;
-				Assert.Equal(new object[] { 42, 800, 600, true, "/tmp/effect_images" },
-					new object[] { clData.mEffectFPS, clData.mEffectOutputWidth, clData.mEffectOutputHeight, clData.mEffectTextAntiAlias, clData.mEffectImagePath });
+				Assert.Equal(new object[] { 42, 800, 600, true, "/tmp/effect_images", inX },
+					new object[] { clData.mEffectFPS, clData.mEffectOutputWidth, clData.mEffectOutputHeight, clData.mEffectTextAntiAlias, clData.mEffectImagePath, clData.mEffectX });
 			});
 			Assert.Single(clSeen);
 		}

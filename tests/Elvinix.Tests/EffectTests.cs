@@ -5,8 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
 using System.Text;
 using System.Windows.Forms;
 using PrjElvinixEffect;
@@ -24,10 +22,9 @@ namespace Elvinix.Tests
 		/// <summary>Takes down the IPC server the form opened, so other tests see 003 not running.</summary>
 		public void Dispose()
 		{
-			object clIpc = Ui.Get<object>(typeof(FormEffect), "mIpcManager");
+			PrjElvinixEffectConnect.ClsIpcManager clIpc = Ui.Get<PrjElvinixEffectConnect.ClsIpcManager>(typeof(FormEffect), "mIpcManager");
 			if (clIpc == null) return;
-			ChannelServices.UnregisterChannel(Ui.Get<IChannel>(clIpc, "mServerChannel"));
-			RemotingServices.Disconnect(Ui.Get<MarshalByRefObject>(clIpc, "mElvinixEffectRemoting"));
+			clIpc.Dispose();
 			Ui.Set(typeof(FormEffect), "mIpcManager", null);
 		}
 
@@ -225,6 +222,8 @@ namespace Elvinix.Tests
 				Assert.Equal(Color.Red.ToArgb(), clButtons[0].BackColor.ToArgb());
 				Assert.Equal(new object[] { 1, EN_MODE.STRONG, "^hello &", 75 }, new object[] { clAct.mLayer, clAct.mMode, clAct.mComChat, clAct.mWidth });
 				Assert.Equal(new[] { "/send", "184", "thanks ${name}" }, clAct.GetCom("com1"));
+				clAct.Clone().SetMember("com1", "/time 5");
+				Assert.Equal("/send", clAct.GetCom("com1")[0]);
 				Assert.NotEqual(clButtons[0].Name, clButtons[1].Name);
 			}
 		}
@@ -262,6 +261,33 @@ namespace Elvinix.Tests
 			Assert.Equal("370", ClsTool.ReplacePositionXY(clAct, "${bottom-110}", false));
 			Assert.Equal("-43", ClsTool.ReplacePositionXY(clAct, "(${right} - 886)/2", true));
 			Assert.ThrowsAny<Exception>(() => ClsTool.ReplacePositionXY(clAct, "${center}+", true));
+
+			//--- each tag takes its own variable or range
+			ClsVariableTable.SetValue("posa", "10");
+			ClsVariableTable.SetValue("posb", "20");
+			try
+			{
+				Assert.Equal("30", ClsTool.ReplacePositionXY(clAct, "${posa}+${posb}", true));
+				Assert.Equal("200", ClsTool.ReplacePositionWH(clAct, "${posa}*${posb}"));
+				Assert.Equal("14", ClsTool.ReplacePositionXY(clAct, "${5-6}+${9-10}", true));
+				Assert.Equal("5", ClsTool.ReplacePositionXY(clAct, "${6-5}", true));
+			}
+			finally { ClsVariableTable.DelValue("posa"); ClsVariableTable.DelValue("posb"); }
+		}
+
+		[Fact]
+		public void TextWiderThan1280IsDrawnWrappedOverItsLines()
+		{
+			FormEffect.mData = new ClsData();
+			string clText = string.Join(" ", Enumerable.Repeat("WWWW", 60));
+			using (Bitmap clBmp = ClsEffectText.CreateTexture(FontFamily.GenericSansSerif.Name, 32, "#000000", clText))
+			{
+				Assert.InRange(clBmp.Width, 1, 1280);
+				Assert.True(clBmp.Height > 80);
+				//--- the lower half holds the wrapped lines
+				Assert.Contains(Enumerable.Range(clBmp.Height / 2, clBmp.Height / 2),
+					y => Enumerable.Range(0, clBmp.Width).Any(x => clBmp.GetPixel(x, y).A > 0));
+			}
 		}
 
 		[Fact]

@@ -161,6 +161,21 @@ namespace Elvinix.Tests
 				clForm.Close();
 			}
 
+			//--- a layout file that cannot be read is written anew on close
+			File.WriteAllText(Path.Combine(SaveDir, "Mine.xml"), "-");
+			clForm = Start("Mine.xml");
+			Ui.Get<ToolStripMenuItem>(clForm, "ToolStripMenuItem_First").PerformClick();
+			Ui.Get<ToolStripMenuItem>(clForm, "ToolStripMenuItem_Exit").PerformClick();
+			clForm = Start("Mine.xml");
+			try
+			{
+				Assert.True(clForm.TopMost);
+			}
+			finally
+			{
+				clForm.Close();
+			}
+
 			clForm = Start("");
 			try
 			{

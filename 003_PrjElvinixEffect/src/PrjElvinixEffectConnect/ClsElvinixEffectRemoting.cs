@@ -102,9 +102,11 @@ namespace PrjElvinixEffectConnect
         public Boolean SendComment(out String clMail ,
                                    out String clComment)
         {
-            // Raises the event directly; with no subscriber this throws NullReferenceException
-            // back to the caller.
-            return this.evSendComment(out clMail, out clComment);
+            // With no subscriber (not yet subscribed, or unsubscribed while closing) there is no
+            // request.
+            clMail = null;
+            clComment = null;
+            return this.evSendComment != null && this.evSendComment(out clMail, out clComment);
         }
         /// <summary>
         /// 管理者コメント投稿
@@ -115,7 +117,9 @@ namespace PrjElvinixEffectConnect
         public Boolean SendAdmComment(out String clMail ,
                                       out String clComment)
         {
-            return this.evSendAdmComment(out clMail, out clComment);
+            clMail = null;
+            clComment = null;
+            return this.evSendAdmComment != null && this.evSendAdmComment(out clMail, out clComment);
         }
         /// <summary>
         /// エクステンションアクション名問い合わせ
@@ -123,8 +127,8 @@ namespace PrjElvinixEffectConnect
         /// <returns>取得アクション名</returns>
         public String SendExtension()
         {
-            // Returns null when no extension request is pending.
-            return this.evSendExtension();
+            // Returns null when no extension request is pending, or no one is subscribed.
+            return this.evSendExtension == null ? null : this.evSendExtension();
         }
         /// <summary>
         /// エクステンション切替名取得
@@ -132,7 +136,7 @@ namespace PrjElvinixEffectConnect
         /// <param name="inResult">処理結果</param>
         public void RecvExtension(Int32 inResult)
         {
-            this.evRecvExtension(inResult);
+            if (this.evRecvExtension != null) this.evRecvExtension(inResult);
         }
         /// <summary>
         /// 外部プログラム終了時刻通知
@@ -142,7 +146,7 @@ namespace PrjElvinixEffectConnect
         public void RecvTime(DateTime clStartTime ,
                              DateTime clEndTime)
         {
-            this.evRecvTime(clStartTime, clEndTime);
+            if (this.evRecvTime != null) this.evRecvTime(clStartTime, clEndTime);
         }
         /// <summary>
         /// コメントハッシュテーブル受信
@@ -152,7 +156,7 @@ namespace PrjElvinixEffectConnect
         {
             // The table arrives by value from the client; the Low filter level on the server
             // limits which types it may hold.
-            this.evRecvComment(clTable);
+            if (this.evRecvComment != null) this.evRecvComment(clTable);
         }
     }
 }

@@ -69,9 +69,8 @@ namespace PrjElvinixEffectConnect
                 //--- イベント登録
                 //----コメント投稿
                 this.mElvinixEffectRemoting.evSendComment += new ClsElvinixEffectRemoting.CallSendCommentHandler(this.SendComment);
-                // Each remote call is forwarded to a private method here; the remoting object
-                // raises these events without a null check, so every handler must be attached
-                // before Marshal exposes the object.
+                // Each remote call is forwarded to a private method here; every handler is
+                // attached before Marshal exposes the object.
                 this.mElvinixEffectRemoting.evSendAdmComment += new ClsElvinixEffectRemoting.CallSendAdmCommentHandler(this.SendAdmComment);
                 //----アクション名送信
                 this.mElvinixEffectRemoting.evSendExtension += new ClsElvinixEffectRemoting.CallSendExtensionHandler(this.SendExtension);
@@ -99,8 +98,10 @@ namespace PrjElvinixEffectConnect
         /// </summary>
         public void Dispose()
         {
-            // Only drops the reference; the channel stays registered and the remoted object stays
-            // published.
+            // The channel is unregistered and the remoted object withdrawn, so a new manager can
+            // open them again.
+            ChannelServices.UnregisterChannel(this.mServerChannel);
+            RemotingServices.Disconnect(this.mElvinixEffectRemoting);
             this.mServerChannel = null;
         }
 
@@ -182,21 +183,21 @@ namespace PrjElvinixEffectConnect
             clMail = null;
             clComment = null;
 
-            // The counts are read before taking the lock, and when empty the method returns
-            // without locking. The dequeue below does take the lock.
-            if (this.mMailList.Count <= 0)
-            {
-                return false;
-            }
-            if (this.mCommentList.Count <= 0)
-            {
-                return false;
-            }
-
             try
             {
                 //--- 排他処理
                 Monitor.Enter(this.mSyncObject_Comment);
+
+                // The counts are read under the same lock as the dequeue, so two polls never
+                // take one comment.
+                if (this.mMailList.Count <= 0)
+                {
+                    return false;
+                }
+                if (this.mCommentList.Count <= 0)
+                {
+                    return false;
+                }
 
                 //--- コメント生成
                 clMail = this.mMailList[0] as String;
@@ -227,19 +228,19 @@ namespace PrjElvinixEffectConnect
             clMail = null;
             clComment = null;
 
-            if (this.mAdmMailList.Count <= 0)
-            {
-                return false;
-            }
-            if (this.mAdmCommentList.Count <= 0)
-            {
-                return false;
-            }
-
             try
             {
                 //--- 排他処理
                 Monitor.Enter(this.mSyncObject_Comment);
+
+                if (this.mAdmMailList.Count <= 0)
+                {
+                    return false;
+                }
+                if (this.mAdmCommentList.Count <= 0)
+                {
+                    return false;
+                }
 
                 //--- コメント生成
                 clMail = this.mAdmMailList[0] as String;
