@@ -5,6 +5,8 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
 using System.Text;
 using System.Windows.Forms;
 using PrjElvinixEffect;
@@ -22,9 +24,10 @@ namespace Elvinix.Tests
 		/// <summary>Takes down the IPC server the form opened, so other tests see 003 not running.</summary>
 		public void Dispose()
 		{
-			PrjElvinixEffectConnect.ClsIpcManager clIpc = Ui.Get<PrjElvinixEffectConnect.ClsIpcManager>(typeof(FormEffect), "mIpcManager");
+			object clIpc = Ui.Get<object>(typeof(FormEffect), "mIpcManager");
 			if (clIpc == null) return;
-			clIpc.Dispose();
+			ChannelServices.UnregisterChannel(Ui.Get<IChannel>(clIpc, "mServerChannel"));
+			RemotingServices.Disconnect(Ui.Get<MarshalByRefObject>(clIpc, "mElvinixEffectRemoting"));
 			Ui.Set(typeof(FormEffect), "mIpcManager", null);
 		}
 

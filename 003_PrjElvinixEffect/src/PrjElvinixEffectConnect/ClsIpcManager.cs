@@ -98,10 +98,8 @@ namespace PrjElvinixEffectConnect
         /// </summary>
         public void Dispose()
         {
-            // The channel is unregistered and the remoted object withdrawn, so a new manager can
-            // open them again.
-            ChannelServices.UnregisterChannel(this.mServerChannel);
-            RemotingServices.Disconnect(this.mElvinixEffectRemoting);
+            // Only drops the reference; the channel stays registered and the remoted object stays
+            // published.
             this.mServerChannel = null;
         }
 
