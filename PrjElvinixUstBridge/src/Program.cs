@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices.Expando;
 
 namespace PrjElvinixUstBridge
 {
@@ -8,10 +7,8 @@ namespace PrjElvinixUstBridge
         static void Main(string[] args)
         {
             // Accepts one or two arguments; any other count exits without sending anything.
-            System.Int32 intArgsMin = 0;
-            System.Int32 intArgsMax = 0;
-            intArgsMin = 1;
-            intArgsMax = 2;
+            System.Int32 intArgsMin = 1;
+            System.Int32 intArgsMax = 2;
 
             if (intArgsMin > args.Length)
             {
