@@ -11,7 +11,7 @@ using zlib;
 
 namespace PrjElvinixConverter {
 	public class FormConverter : System.Windows.Forms.Form {
-		// タイトルに乗せるバージョン文字列
+		// NYA ファイルのヘッダに書き出すバージョン文字列
 		private const string NYA_VERSION = "1.0.0";
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ComboBox comboBox_Convert;
