@@ -766,16 +766,16 @@ namespace PrjElvinixConverter {
 		/// <param name="clLine">書き出す文字列です。</param>
 		public void WriteNyaFile(string clLine) {
 	
-			byte[] foo = Encoding.UTF8.GetBytes(clLine);	// UTF8限定
+			byte[] line_bin = Encoding.UTF8.GetBytes(clLine);	// UTF8限定
 
 			// 文字列長
-			byte[] data_size_bin = BitConverter.GetBytes(foo.Length);
+			byte[] data_size_bin = BitConverter.GetBytes(line_bin.Length);
 
 			// 文字列長を書き出し
 			mStream.Write(data_size_bin,0,4);
 
 			// 文字列を書き出し
-			mStream.Write(foo,0,foo.Length);
+			mStream.Write(line_bin,0,line_bin.Length);
 
 		}
 
