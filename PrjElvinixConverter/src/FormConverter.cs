@@ -695,8 +695,8 @@ namespace PrjElvinixConverter {
 				WriteNyaFile("FRAME Start");
 
 				// Frame
-				int nWidthFrame = clsNyaInfo.mFrame.Count;
-				for(defineIdx = 0 ; defineIdx < nWidthFrame ; defineIdx++) {
+				int nFrameCount = clsNyaInfo.mFrame.Count;
+				for(defineIdx = 0 ; defineIdx < nFrameCount ; defineIdx++) {
 					ClsFrame clsFrame = clsNyaInfo.mFrame[defineIdx] as ClsFrame;
 
 					switch(clsFrame.mType) {
