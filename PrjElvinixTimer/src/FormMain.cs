@@ -161,14 +161,12 @@ namespace PrjElvinixTimer {
         /// <returns>保存用のフォルダ</returns>
         public static string GetSaveDirectory() {
 
-            string lsPath = "";
-            lsPath = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string lsPath = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // The folder is created on first use, so callers can read or write in it without
             // checking.
             lsPath += "\\Galmeza\\PrjElvinixTimer";
 
-            bool 存在_lsPath = Directory.Exists(lsPath);
-            if (!存在_lsPath) {
+            if (!Directory.Exists(lsPath)) {
                 Directory.CreateDirectory(lsPath);
             }
 
