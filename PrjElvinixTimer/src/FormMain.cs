@@ -1109,9 +1109,9 @@ namespace PrjElvinixTimer {
 
         private void listView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
 
-            // Key value 46 is the Delete key. It clears the current and diff columns of the
+            // The Delete key, compared by key value, clears the current and diff columns of the
             // selected rows so they can be timed again.
-            if (e.KeyValue == 46) {
+            if (e.KeyValue == (int)Keys.Delete) {
                 int n = this.listView.SelectedItems.Count;
                 for (int i = 0; i < n; i++) {
                     this.listView.SelectedItems[i].SubItems[2].Text = "";
