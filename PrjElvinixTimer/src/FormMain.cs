@@ -1102,9 +1102,7 @@ namespace PrjElvinixTimer {
             // it.
             DateTime gTime = new DateTime(2000, 1, 1, gTimeSpan.Hours, gTimeSpan.Minutes, gTimeSpan.Seconds, gTimeSpan.Milliseconds);
 
-            string gsTimer = gTime.ToString(this.mFormat);
-
-            return gsTimer;
+            return gTime.ToString(this.mFormat);
         }
 
         private void listView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
@@ -1271,7 +1269,7 @@ namespace PrjElvinixTimer {
             string gsPath = GetSaveDirectory();
 
             // データを開く
-            System.Diagnostics.Process gProcess = System.Diagnostics.Process.Start(gsPath);
+            System.Diagnostics.Process.Start(gsPath);
 
         }
 
