@@ -150,7 +150,7 @@ namespace PrjElvinixXmlEditor
 
 							foreach (ClsAction clAction in clActList)
 							{
-								if ((object)clAction != null)
+								if (clAction != null)
 								{
 									clWriter.WriteLine("\t\t<btn>");
 									WriteLine(clWriter, "\t\t\t", "name", clAction.mName);
