@@ -104,13 +104,13 @@ namespace PrjElvinixXmlEditor
 			if (clTabList == null)
 				return;
 
-			bool				clBoolean;
+			bool				clExists;
 			DialogResult		clResult		=	DialogResult.None;
-			clBoolean	=	File.Exists(clPath);
+			clExists	=	File.Exists(clPath);
 
 			// The result of this check also decides later whether the success message says
 			// "overwritten" or "saved".
-			if (clBoolean == true)
+			if (clExists == true)
 			{
 				//上書き？
 				clResult	=	MessageBox.Show("" + clPath + "" + Environment.NewLine + "上書きします。" + Environment.NewLine + "よろしいですか？" + Environment.NewLine + "※上書きするとコメントが消えます。", "質問", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -242,7 +242,7 @@ namespace PrjElvinixXmlEditor
 					clWriter.Close();
 				}
 
-				if (clBoolean == true)
+				if (clExists == true)
 				{
 					MessageBox.Show("" + clPath + Environment.NewLine + "正常に上書きできました。", "情報", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
