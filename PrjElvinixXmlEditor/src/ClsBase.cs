@@ -334,8 +334,7 @@ namespace PrjElvinixXmlEditor
 
 		public string GetLine()
 		{
-			string strLine = mName;
-			return strLine ;
+			return mName ;
 		}
 
 		/// <summary>

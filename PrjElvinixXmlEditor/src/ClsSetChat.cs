@@ -54,8 +54,7 @@ namespace PrjElvinixXmlEditor
         /// </summary>
         public string GetLine()
         {
-            string cl_line = mComment;
-            return cl_line;
+            return mComment;
         }
 
         [Description("反応させたいコメントを入力してください（正規表現）\r\n荒らし対策用に ^ と入力する事をオススメします\r\n例）^わこつ")]

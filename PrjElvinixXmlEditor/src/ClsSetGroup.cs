@@ -37,8 +37,7 @@ namespace PrjElvinixXmlEditor
 		}
 		public string GetLine()
 		{
-			string pcRes = this.mGroup;
-			return pcRes;
+			return this.mGroup;
 		}
 		/// <value>グループ</value>
 		[PropertyDisplayName("グループ")]

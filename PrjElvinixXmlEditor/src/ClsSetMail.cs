@@ -49,12 +49,8 @@ namespace PrjElvinixXmlEditor
 
         public string GetLine()
         {
-            string clRet;
-
             // Returns the pattern text unchanged, with no command prefix.
-            clRet = mMail;
-
-            return clRet;
+            return mMail;
         }
 
 

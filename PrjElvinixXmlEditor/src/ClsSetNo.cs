@@ -37,8 +37,7 @@ namespace PrjElvinixXmlEditor
 		}
 		public string GetLine()
 		{
-			string pcRes = this.mNo;
-			return pcRes;
+			return this.mNo;
 		}
 		/// <value>No (コメ番)</value>
 		[PropertyDisplayName("No (コメ番)")]

@@ -50,12 +50,8 @@ namespace PrjElvinixXmlEditor
 
         public string GetLine()
         {
-            string clRet;
-
             // The raw pattern is written back unchanged, with no command prefix.
-            clRet = this.mName;
-
-            return clRet;
+            return this.mName;
         }
 
         [PropertyDisplayName("プレミアム情報")]

@@ -37,8 +37,7 @@ namespace PrjElvinixXmlEditor
 		}
 		public string GetLine()
 		{
-			string pcRes = this.mUserID;
-			return pcRes;
+			return this.mUserID;
 		}
 		/// <value>User_id</value>
 		[PropertyDisplayName("User_id")]

@@ -582,8 +582,7 @@ namespace PrjElvinixXmlEditor {
             this.InitializeComponent();
             // コンボ・ボックスにタブ一覧を格納する.
             foreach(ClsTab clTab in clTabList) {
-                string strName = clTab.GetName();
-                this.comboBox_TagName.Items.Add(strName);
+                this.comboBox_TagName.Items.Add(clTab.GetName());
             }
             // 親の選んでいたタグがデフォルトで表示する.
             this.comboBox_TagName.SelectedIndex = inTabIndex;

@@ -21,10 +21,9 @@ namespace PrjElvinixXmlEditor
 
 			Text = string.Format("ニコ生XmlEditor - {0}.{1}.{2}", clFVI.FileMajorPart, clFVI.FileMinorPart, clFVI.FileBuildPart);
 
-			Assembly				clAsm	=	Assembly.GetExecutingAssembly();
 			// The base path set from the executable's location is later used as the starting
 			// folder for the open and save dialogs.
-			ClsTool.SetBasePath(clAsm.Location);
+			ClsTool.SetBasePath(Assembly.GetExecutingAssembly().Location);
 		}
 
 		private void FormMain_Load(object sender, EventArgs e)
@@ -43,9 +42,7 @@ namespace PrjElvinixXmlEditor
 		/// </summary>
 		private void WriteLine(StreamWriter clWriter, string clHead, string clTag, string clName)
 		{
-			string		clInfo;
-			clInfo	=	string.Format("{0}<{1}>{2}</{1}>", clHead, clTag, System.Security.SecurityElement.Escape(clName));
-			clWriter.WriteLine(clInfo);
+			clWriter.WriteLine(string.Format("{0}<{1}>{2}</{1}>", clHead, clTag, System.Security.SecurityElement.Escape(clName)));
 		}
 
 		private void StartLoadXml()
