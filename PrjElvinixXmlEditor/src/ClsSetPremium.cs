@@ -51,12 +51,12 @@ namespace PrjElvinixXmlEditor
         public string GetLine()
         {
             // The raw pattern is written back unchanged, with no command prefix.
-            return this.mName;
+            return this.mPremium;
         }
 
         [PropertyDisplayName("プレミアム情報")]
         [Description("反応させたいプレミアム情報を入力してください（正規表現）\r\n例）2\r\n例）(1|2)")]
-        public string mName
+        public string mPremium
         {
             get { return mDataPremium; }
             set
