@@ -194,9 +194,9 @@ namespace PrjElvinixXmlEditor
 
             // GetExtension returns "" for a path with no extension, which fails the test; ".NYA"
             // passes once lowered.
-            string header = System.IO.Path.GetExtension(mDataFilePath);
-            header = header.ToLower();
-            if (header != ".nya")
+            string extension = System.IO.Path.GetExtension(mDataFilePath);
+            extension = extension.ToLower();
+            if (extension != ".nya")
             {
                 FormBase.button_OK_CallBack(false);
                 return;
