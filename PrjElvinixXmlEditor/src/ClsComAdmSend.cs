@@ -28,8 +28,8 @@ namespace PrjElvinixXmlEditor
 			
 			// The comment is the raw remainder after the position in arr[1], so its spaces are
 			// kept.
-			int mCommentPosi = (int)arr[1];
-			this.mDataComment = clLine.Substring( mCommentPosi + 1 );
+			int inCommentPosi = (int)arr[1];
+			this.mDataComment = clLine.Substring( inCommentPosi + 1 );
 			ChkEnable();
 		}
 		private string mDataCommand;

@@ -134,9 +134,9 @@ namespace PrjElvinixXmlEditor
 						}
 						// SWF frame bounds are stored in twips, 20 per pixel, e.g. right=5120
 						// gives a width of 256.
-						int mWidth = Convert.ToInt32( clNode.Attributes["right"].Value ) / 20;
-						int mHeight = Convert.ToInt32( clNode.Attributes["bottom"].Value ) / 20;
-						this.mSize = new Size( mWidth , mHeight );
+						int iWidth = Convert.ToInt32( clNode.Attributes["right"].Value ) / 20;
+						int iHeight = Convert.ToInt32( clNode.Attributes["bottom"].Value ) / 20;
+						this.mSize = new Size( iWidth , iHeight );
 					}
 				}
 				catch( Exception ev ){}

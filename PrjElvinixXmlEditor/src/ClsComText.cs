@@ -120,13 +120,13 @@ namespace PrjElvinixXmlEditor
             // This throwaway 256x256 surface only supplies a Graphics for measuring.
             using (Bitmap bmp = new Bitmap(256, 256))
             {
-                using (Graphics mG = Graphics.FromImage(bmp))
+                using (Graphics g = Graphics.FromImage(bmp))
                 {
                     //描画時の文字列の折り返し方法を指定
                     System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
 
                     // Text is wrapped at a layout width of 1280 pixels while measuring.
-                    measure = mG.MeasureString(this.mDataText, this.mDataFont, 1280, sf);
+                    measure = g.MeasureString(this.mDataText, this.mDataFont, 1280, sf);
                 }
             }
 

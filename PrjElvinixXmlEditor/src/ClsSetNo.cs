@@ -21,19 +21,19 @@ namespace PrjElvinixXmlEditor
 		}
 		public void ChkEnable()
 		{
-			bool mRes;
+			bool bRet;
 			try
 			{
 				// OK depends only on whether the text compiles as a case-insensitive regex; an
 				// empty pattern is accepted.
 				Regex reg = new Regex( this.mDataNo , RegexOptions.IgnoreCase|RegexOptions.Singleline);
-				mRes = true;
+				bRet = true;
 			}
 			catch( Exception ev )
 			{
-				mRes = false;
+				bRet = false;
 			}
-			FormBase.button_OK_CallBack( mRes );
+			FormBase.button_OK_CallBack( bRet );
 		}
 		public string GetLine()
 		{
