@@ -52,7 +52,7 @@ namespace PrjElvinixEffect
 			{
 				// Converts the size from pixels at 96 dpi to points and truncates it; for example,
 				// 16 gives 12.
-				objFont = new Font(clFontName, (float)((int)((double)inFontSize * 72.0 / 96.0)), FontStyle.Regular);
+				objFont = new Font(clFontName, (int)(inFontSize * 72.0 / 96.0), FontStyle.Regular);
 				Color clCol = ClsTool.String2Color(clFontColor);
 				objBrush = new SolidBrush(clCol);
 				// This 256x256 bitmap only supplies a Graphics for measuring and is freed in

@@ -1773,13 +1773,13 @@ namespace PrjElvinixEffect
 			
 			// The preview box size is the output size times the percentage. Example: 640 x 480 at
 			// 60% gives 384 x 288.
-			double d = (double)((double)numericUpDown.Value / 100.0);
+			double d = (double)numericUpDown.Value / 100.0;
 			pictureBox_Back.Width = (int)( mOutputW * d );
 			pictureBox_Back.Height = (int)( mOutputH * d );
 		}
 		private void numericUpDown_ValueChanged(object sender, EventArgs e)
 		{
-			double d = (double)((double)numericUpDown.Value / 100.0);
+			double d = (double)numericUpDown.Value / 100.0;
 			pictureBox_Back.Width = (int)( mOutputW * d );
 			pictureBox_Back.Height = (int)( mOutputH * d );
 		}

@@ -84,14 +84,14 @@ namespace PrjElvinixEffect
 				this.timerGC.Enabled = true;
 				ClsTool.DebugLine("WPFEffect timerMain");
 
-				this.Left = (double)FormEffect.mData.mEffectX;
-				this.Top = (double)FormEffect.mData.mEffectY;
-				this.Width = (double)FormEffect.mData.mEffectW;
-				this.Height = (double)FormEffect.mData.mEffectH;
-				this.canvas.Width = (double)FormEffect.mData.mEffectW;
-				this.canvas.Height = (double)FormEffect.mData.mEffectH;
-				this.image.Width = (double)FormEffect.mData.mEffectW;
-				this.image.Height = (double)FormEffect.mData.mEffectH;
+				this.Left = FormEffect.mData.mEffectX;
+				this.Top = FormEffect.mData.mEffectY;
+				this.Width = FormEffect.mData.mEffectW;
+				this.Height = FormEffect.mData.mEffectH;
+				this.canvas.Width = FormEffect.mData.mEffectW;
+				this.canvas.Height = FormEffect.mData.mEffectH;
+				this.image.Width = FormEffect.mData.mEffectW;
+				this.image.Height = FormEffect.mData.mEffectH;
 
 				mBmp = new Bitmap(FormEffect.mData.mEffectW, FormEffect.mData.mEffectH, PixelFormat.Format32bppArgb);
 				ClsTool.DebugLine("WPFEffect WPFEffect.mBmp");
@@ -1300,7 +1300,7 @@ namespace PrjElvinixEffect
 				}
 				finally
 				{
-					if( graphic != null ){ ((IDisposable)graphic).Dispose(); }
+					if( graphic != null ){ graphic.Dispose(); }
 				}
 				RemoveCommandOnlyNotActive();
 
@@ -1364,7 +1364,7 @@ namespace PrjElvinixEffect
 									{
 										if( clExec.mActive )
 										{
-											ExecCommandEnd((Graphics)null, clExec, clBmpBack);
+											ExecCommandEnd(null, clExec, clBmpBack);
 										}
 									}
 								}
