@@ -128,7 +128,6 @@ namespace PrjElvinixEffect
             string[]    sendData;
             ArrayList   idxList;
             int         inCnt;
-            string      clErr;
 
             //--- 処理開始
             try
@@ -333,8 +332,7 @@ namespace PrjElvinixEffect
             {
                 // Conversion or indexing failures are reported through the return value instead of
                 // being thrown.
-                clErr = exc.Message;
-                return clErr;
+                return exc.Message;
             }
 
             return null;
@@ -354,8 +352,7 @@ namespace PrjElvinixEffect
                 return null;
             }
 
-            string[] clValue = this.mComTable[clKey] as string[];
-            return clValue;
+            return this.mComTable[clKey] as string[];
         }
 
         /// <summary>
@@ -370,8 +367,7 @@ namespace PrjElvinixEffect
                 return null;
             }
 
-            string clLineValue = this.mComLineTable[clKey] as string;
-            return clLineValue;
+            return this.mComLineTable[clKey] as string;
         }
 
         //--- 読み込み専用変数アクセス関数ここから
@@ -392,8 +388,7 @@ namespace PrjElvinixEffect
         /// <param name="clKey">設定キー</param>
         public bool ChkValue(string clKey)
         {
-            bool blFlg = ClsVariableTable.ChkValue(clKey);
-            return blFlg;
+            return ClsVariableTable.ChkValue(clKey);
         }
 
         /// <summary>
@@ -415,9 +410,7 @@ namespace PrjElvinixEffect
             {
                 return 0;
             }
-            double dbVal = Convert.ToDouble(clValue);
-
-            return dbVal;
+            return Convert.ToDouble(clValue);
         }
 
         /// <summary>

@@ -769,9 +769,7 @@ namespace PrjElvinixEffect
 		static public Image ByteArrayToImage(byte[] b)
 		{
 			ImageConverter gpclImageConvert = new ImageConverter();
-			Image gpclImageData = (Image)gpclImageConvert.ConvertFrom(b);
-
-			return gpclImageData;
+			return (Image)gpclImageConvert.ConvertFrom(b);
 		}
 
 		/// <summary>
@@ -782,9 +780,7 @@ namespace PrjElvinixEffect
 		static public byte[] ImageToByteArray(Image img)
 		{
 			ImageConverter gpclSc = new ImageConverter();
-			byte[] b = (byte[])gpclSc.ConvertTo(img, typeof(byte[]));
-
-			return b;
+			return (byte[])gpclSc.ConvertTo(img, typeof(byte[]));
 		}
 
 		/// <summary>
@@ -820,9 +816,7 @@ namespace PrjElvinixEffect
 			mStream.Read(clLenBuffer, 0, byLen);
 
 
-			string str = System.Text.Encoding.UTF8.GetString(clLenBuffer);
-
-			return str;
+			return System.Text.Encoding.UTF8.GetString(clLenBuffer);
 		}
 
 		/// <summary>
@@ -916,9 +910,7 @@ namespace PrjElvinixEffect
 		/// <returns>HTML形式の色文字列</returns>
 		static public string Color2String(Color stColor)
 		{
-			string ret = ColorTranslator.ToHtml(stColor);
-
-			return ret;
+			return ColorTranslator.ToHtml(stColor);
 		}
 
 

@@ -52,11 +52,9 @@ namespace PrjElvinixEffect {
 		#region チェック
 		public static bool ChkValue(String clKey)
 		{
-			bool		blRes;
 			clKey=CngKey(clKey);							// キーを変換する
 			// Runs without taking mSync, unlike the other accessors.
-			blRes=mTable.Contains(clKey);					// 存在チェック
-			return(blRes);
+			return(mTable.Contains(clKey));					// 存在チェック
 		}
 		#endregion
 		//----------------------------------//

@@ -665,10 +665,8 @@ namespace PrjElvinixEffect
 		
 		private Bitmap GetBitmap(string clFilePath)
 		{
-			Bitmap picture = null;
-			
 			// キャッシュから取得
-			picture = FormEffect.mFileManager.GetBitmap(clFilePath);
+			Bitmap picture = FormEffect.mFileManager.GetBitmap(clFilePath);
 			if (picture != null)	{ return picture; }
 			
 			// ファイルから生成
@@ -1000,8 +998,7 @@ namespace PrjElvinixEffect
 							);
 					}
 
-					int volume = 100;
-					volume = pclCom.Length >= 3 ? Convert.ToInt32( pclCom[2] ) : 100;
+					int volume = pclCom.Length >= 3 ? Convert.ToInt32( pclCom[2] ) : 100;
 					volume = (int)(volume * clExec.mVolume);
 					
 					if(volume < 0 || 100 < volume)

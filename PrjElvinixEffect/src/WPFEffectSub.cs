@@ -125,9 +125,8 @@ namespace PrjElvinixEffect
 					byte* scan0 = (byte*)clBitmapData.Scan0;
 					int inWidth = mBmp.Width;
 					int inHeight = mBmp.Height;
-					int inWidth4 = inWidth * 4;
 					// The stride is taken as width * 4, which holds for 32bpp rows.
-					int inStride = inWidth4;
+					int inStride = inWidth * 4;
 					for (int y = 0; y < inHeight; y++)
 					{
 						for (int x = 0; x < inWidth; x++)
