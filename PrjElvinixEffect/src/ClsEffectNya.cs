@@ -395,9 +395,9 @@ namespace PrjElvinixEffect
 								{
 									if (mSymbolTable[objPlaceObject2.mObjectID] != null)
 									{
-										string clName2 = mSymbolTable[objPlaceObject2.mObjectID] as string;
+										string clExportName = mSymbolTable[objPlaceObject2.mObjectID] as string;
 										PictureBoxSizeMode enSizeMode;
-										clBmp = FormEffect.mFileManager.GetBitmap(mPath + mHashCode + clName2, out enSizeMode);
+										clBmp = FormEffect.mFileManager.GetBitmap(mPath + mHashCode + clExportName, out enSizeMode);
 										if ((clBmp != null) && (enSizeMode == PictureBoxSizeMode.Normal))
 										{
 											inW = clBmp.Width;

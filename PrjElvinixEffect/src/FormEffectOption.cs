@@ -2378,10 +2378,10 @@ namespace PrjElvinixEffect
 			
 			for( int i = 0 ; i < tmpList.Count ; i ++ )
 			{
-				string str = tmpList[i] as string;
-				string str2 = ClsVariableTable.GetValue( str );
+				string strKey = tmpList[i] as string;
+				string strValue = ClsVariableTable.GetValue( strKey );
 				
-				string [] items = { str , str2 };
+				string [] items = { strKey , strValue };
 				listView_Table.Items.Add( new ListViewItem( items ) );
 			}
 		}

@@ -720,11 +720,11 @@ namespace PrjElvinixEffect
 				else if (command == "/img"
 					|| command == "/imgne")
 				{
-					bool boShowError2 = (command == "/imgne") ? false : true;
+					bool boShowError = (command == "/imgne") ? false : true;
 					
 					if (pclCom.Length < 4 || pclCom.Length > 6)
 					{
-						if(boShowError2 == false)	{ return null; }
+						if(boShowError == false)	{ return null; }
 						throw new ClsException("/img 命令の引数の数が違います" + Environment.NewLine
 							+ "/img X座標 Y座標 画像ファイル名 (幅) (高さ)"
 							);
@@ -755,7 +755,7 @@ namespace PrjElvinixEffect
 						if(pBitmap == null)
 						{
 							
-							if(boShowError2 == false)
+							if(boShowError == false)
 							{
 								clEffectImg = new ClsEffectImg();
 								SetImg(hash, inComNo, clEffectImg);
@@ -796,10 +796,10 @@ namespace PrjElvinixEffect
 					|| command == "/nyane"
 				)
 				{
-					bool boShowError2 = (command == "/nyane") ? false : true;
+					bool boShowError = (command == "/nyane") ? false : true;
 					if(pclCom.Length < 4 || pclCom.Length > 9)
 					{
-						if(boShowError2 == false)	{ return null; }
+						if(boShowError == false)	{ return null; }
 						throw new ClsException( command + " 命令の引数の数が違います" + Environment.NewLine
 							+ "/nya X座標 Y座標 nyaファイル名 (ループフラグ) (アタッチ情報) (アタッチ情報) (アタッチ情報) (アタッチ情報)"
 							);
@@ -949,10 +949,10 @@ namespace PrjElvinixEffect
 				else if(command == "/swf" ||
 						command == "/swfne")
 				{
-					bool boShowError2 = (command == "/swfne") ? false : true;
+					bool boShowError = (command == "/swfne") ? false : true;
 					if(pclCom.Length < 5 || pclCom.Length > 7)
 					{
-						if(boShowError2 == false)	{ return null; }
+						if(boShowError == false)	{ return null; }
 						throw new ClsException("/swf 命令の引数の数が違います" + Environment.NewLine
 							+ "/swf X座標 Y座標 swfファイル名 背景色 (幅) (高さ)"
 							);
@@ -989,10 +989,10 @@ namespace PrjElvinixEffect
 				else if(command == "/snd" ||
 						command == "/sndne")
 				{
-					bool boShowError2 = (command == "/sndne") ? false : true;
+					bool boShowError = (command == "/sndne") ? false : true;
 					if(pclCom.Length < 2 || pclCom.Length > 4)
 					{
-						if(boShowError2 == false)	{ return null; }
+						if(boShowError == false)	{ return null; }
 						throw new ClsException(command + " 命令の引数の数が違います" + Environment.NewLine
 							+ "/snd 音声ファイル名 (ボリューム) (ループフラグ)"
 							);
@@ -1003,7 +1003,7 @@ namespace PrjElvinixEffect
 					
 					if(volume < 0 || 100 < volume)
 					{
-						if(boShowError2 == false)	{ return null; }
+						if(boShowError == false)	{ return null; }
 						throw new ClsException(command + " のボリュームは0～100を指定してください");
 					}
 					
