@@ -1151,7 +1151,7 @@ namespace PrjElvinixEffect
 					}
 				}
 				else if(clFilter == "mosaic") {
-					int mosaicSize = 8;
+					int mosaicSize = WPFEffect.MOSAIC_WH;
 
 					for(int y = 0; y < inHeight; y += mosaicSize){
 						for(int x = 0 ; x < inWidth; x += mosaicSize){
